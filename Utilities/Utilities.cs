@@ -47,9 +47,18 @@ namespace Utilities
             return Color.FromArgb(colour.A, colour.B, colour.G, colour.R);
         }
 
+        /// <summary>
+        /// Rounds to the channel's decimal places; a negative number rounds to tens (-1),
+        /// hundreds (-2) and so on.
+        /// </summary>
         public static float roundedValue(float value, int decimalPlaces)
         {
-            return (float)Math.Round(value, Math.Max(0, Math.Min(15, decimalPlaces)), MidpointRounding.AwayFromZero);
+            if (decimalPlaces < 0)
+            {
+                double step = Math.Pow(10, -decimalPlaces);
+                return (float)(Math.Round(value / step, MidpointRounding.AwayFromZero) * step);
+            }
+            return (float)Math.Round(value, Math.Min(15, decimalPlaces), MidpointRounding.AwayFromZero);
         }
     }
 }

@@ -148,7 +148,7 @@ namespace Zenretia.Config
 
         public CANTransmitField()
         {
-            Channel = (byte)eChannelType.Unused;
+            Channel = (byte)eChannelType.Unassigned;
         }
 
         public CANTransmitField(string l, byte c, CANDefinitionSize sz)
@@ -163,11 +163,11 @@ namespace Zenretia.Config
             eChannelType c = (eChannelType)Channel;
             switch (c)
             {
-                case eChannelType.Alarm: return "Alarm";
-                case eChannelType.SupplyVoltage: return "Supply Voltage";
-                case eChannelType.GearSensormV: return "Gear sensor mV";
-                case eChannelType.Constant: return "Constant";
-                case eChannelType.Unused: return "Unused";
+                case (eChannelType)CANTransmitFieldSpecial.Alarm: return "Alarm";
+                case eChannelType.ADC6: return "Supply Voltage";
+                case (eChannelType)CANTransmitFieldSpecial.GearSensorMV: return "Gear sensor mV";
+                case (eChannelType)CANTransmitFieldSpecial.Constant: return "Constant";
+                case eChannelType.Unassigned: return "Unused";
                 default:
                     // Only Custom1 up to ADC6 take their name from the project's channel list.
                     // That relies on those enum values being contiguous. If no definition matches,
@@ -270,15 +270,15 @@ namespace Zenretia.Config
             {
                 CANTransmitField f = Fields[i];
                 // An Unused field is still advanced past by its size below.
-                if (f.Channel != (byte)eChannelType.Unused)
+                if (f.Channel != (byte)eChannelType.Unassigned)
                 {
                     string str = "";
                     switch (f.Channel)
                     {
-                        case (byte)eChannelType.Alarm: str = "Alarm"; break;
-                        case (byte)eChannelType.GearSensormV: str = "Gear sensor mV"; break;
-                        case (byte)eChannelType.Constant: str = "Constant"; break;
-                        case (byte)eChannelType.SupplyVoltage: str = "Supply voltage"; break;
+                        case (byte)CANTransmitFieldSpecial.Alarm: str = "Alarm"; break;
+                        case (byte)CANTransmitFieldSpecial.GearSensorMV: str = "Gear sensor mV"; break;
+                        case (byte)CANTransmitFieldSpecial.Constant: str = "Constant"; break;
+                        case (byte)eChannelType.ADC6: str = "Supply voltage"; break;
                         default:
                             eChannelType ect = (eChannelType)f.Channel;
                             str = ect.ToString();

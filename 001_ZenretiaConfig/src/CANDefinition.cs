@@ -65,6 +65,11 @@ namespace Zenretia.Config
     /// </summary>
     public class BitmaskEditor : UITypeEditor
     {
+        public override UITypeEditorEditStyle GetEditStyle(System.ComponentModel.ITypeDescriptorContext context)
+        {
+            return UITypeEditorEditStyle.Modal;
+        }
+
         public override object EditValue(System.ComponentModel.ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             if (provider != null)

@@ -349,7 +349,7 @@ namespace Zenretia.Config
           {
                   wr.Write((byte)ChannelType);
                   // A negative DecimalPlaces is cast to a byte, so -1 is written as 255 and read
-                  // back as 255.
+                  // back as a signed byte, -1.
                   byte I = (byte)DecimalPlaces;
                   wr.Write(I);//1
                   I = (byte)((AlarmEnabled ? 0x80 : 0));
@@ -406,7 +406,7 @@ namespace Zenretia.Config
           /// </summary>
           public void FromBinary(BinaryReader br)
           {
-              DecimalPlaces = br.ReadByte();
+              DecimalPlaces = (sbyte)br.ReadByte();
               byte b = br.ReadByte();
               AlarmEnabled = ((b & 0x80) == 0) ? false : true;
               Logged = ((b & 0x01) == 0) ? false : true;
@@ -438,7 +438,7 @@ namespace Zenretia.Config
               AlarmRPMThreshold = br.ReadUInt16();
               AlarmTPSThreshold = br.ReadUInt16();
 
-              char[] ca = br.ReadChars(12);
+              char[] ca = Array.ConvertAll(br.ReadBytes(12), c => (char)c);
               StringBuilder str = new StringBuilder();
               str.Append(ca);
               // Removes the zero padding that GetBinary wrote.

@@ -66,6 +66,31 @@ namespace Zenretia.Config
 						removeButton.Enabled = numItems > 0;
 					}
 				}
+
+				// Mono's collection form has no TableLayoutPanels: its buttons sit on the form
+				// itself, and its OK button closes the form without setting DialogResult.
+				if(panMain == null)
+				{
+					foreach(Control c in collectionForm.Controls)
+					{
+						if(c is Button && c.Text == "OK")
+						{
+							((Button)c).DialogResult = DialogResult.OK;
+						}
+
+						if(c is Button && c.Text == "Add")
+						{
+							addButton = (Button)c;
+							addButton.Click += addButton_Click;
+						}
+
+						if(c is Button && c.Text == "Remove")
+						{
+							removeButton = (Button)c;
+							removeButton.Click += removeButton_Click;
+						}
+					}
+				}
 			}
 
 			return collectionForm;

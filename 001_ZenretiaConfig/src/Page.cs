@@ -126,9 +126,8 @@ namespace Zenretia.Config
                 p.Channels[i] = (eChannelType)br.ReadByte();
             }
             
-            // ReadChars decodes using the reader's encoding, so it must match the single-byte
-            // writing above for the name to line up.
-            char[] chars = br.ReadChars(PAGE_NAME_SIZE);
+            // One byte is one char, as GetBinary wrote it, whatever the reader's encoding.
+            char[] chars = Array.ConvertAll(br.ReadBytes(PAGE_NAME_SIZE), c => (char)c);
             StringBuilder sb = new StringBuilder();
             sb.Append(chars);
             // Trailing zero padding is stripped; an all-zero name leaves the name empty because

@@ -97,7 +97,7 @@ namespace Zenretia.Config
 		{
 			get
 			{
-				if (GearSensorType == eGearSensorType.CAN_message)
+				if (GearSensorType == eGearSensorType.CAN)
 				{
 					return this.channels[eChannelType.GearNumber];
 				}
@@ -125,7 +125,7 @@ namespace Zenretia.Config
 		{
 			get
 			{
-				if (EngineSpeedType == eEngineSpeedType.CAN_message)
+				if (EngineSpeedType == eEngineSpeedType.CAN)
 				{
 					return this.channels[eChannelType.EngineSpeed];
 				}
@@ -917,6 +917,8 @@ namespace Zenretia.Config
 				this.TxTemplates.Add(new CANTransmitTemplate());
 			}
 
+			// A new project is complete only now; the constructor's Loaded came before its channels.
+			if (Loaded != null) Loaded(this, null);
 		}
 		#endregion
 
@@ -997,19 +999,19 @@ namespace Zenretia.Config
 
 				// Pads the X block with zeros up to TX_TEMPLATE_MAX entries. For example, a
 				// 4-point curve writes 4 X values and then 6 zero ushorts.
-				for (int i = def.Curve.Points.Length; i < TX_TEMPLATE_MAX; ++i)
+				for (int i = len; i < TX_TEMPLATE_MAX; ++i)
 				{
 					wr.Write((ushort)0);
 				}
 
-				for( int i = 0; i < def.Curve.Points.Length; ++i)
+				for( int i = 0; i < len; ++i)
 				{
 					wr.Write((float)def.Curve.Points[i].Y);
 				}
 
 				// Pads the Y block the same way, so a 4-point curve writes 4 floats and then 6
 				// zero floats.
-				for (int i = def.Curve.Points.Length; i < TX_TEMPLATE_MAX; ++i)
+				for (int i = len; i < TX_TEMPLATE_MAX; ++i)
 				{
 					wr.Write((float)0);
 				}

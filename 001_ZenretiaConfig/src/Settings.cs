@@ -45,48 +45,6 @@ namespace Zenretia.Config
     #endregion
     #region Other enums
 
-    public enum CANDefinitionBus
-    {
-        Bus1,
-        Bus2
-    }
-
-    public enum CANDefinitionEnd
-    {
-        Motorola,
-        Intel
-    }
-
-    public enum CANDefinitionSize
-    {
-        Byte,
-        Signed_Byte,
-        Word,
-        Signed_Word
-    }
-
-    public enum CANDefinitionType
-    {
-        Simple,
-        CompoundByte,
-        CompoundWord,
-        OBD2
-    }
-
-    /// <summary>
-    /// Rates are indexed from 0, so _10Hz is 3 here, the same number it has in CANTransmitInterval.
-    /// </summary>
-    public enum CANOBD2OPollInterval
-    {
-        _1Hz = 0,
-        _2Hz,
-        _5Hz,
-        _10Hz,
-        _20Hz,
-        _50Hz,
-        _100Hz
-    }
-
     public enum CANTransmitByteOrder
     {
         Motorola,

@@ -24,28 +24,28 @@ namespace Zenretia.Config
             {
                 case eChannelType.ADC1:
                     return new System.ComponentModel.TypeConverter.StandardValuesCollection(
-                       new eUsageType[] {eUsageType.Off ,
+                       new eUsageType[] {eUsageType.Not_used ,
                        eUsageType.Analogue,eUsageType.Gear_position,
                        eUsageType.Tacho,eUsageType.Counter,eUsageType.Frequency,
                        eUsageType.Interval,eUsageType.WheelSpeed });
 
                 case eChannelType.ADC2:
                     return new TypeConverter.StandardValuesCollection(
-                       new eUsageType[] {eUsageType.Off ,
+                       new eUsageType[] {eUsageType.Not_used ,
                        eUsageType.Analogue,eUsageType.Tacho,eUsageType.Counter,
                        eUsageType.Frequency,eUsageType.Interval,
                        eUsageType.WheelSpeed });
                 case eChannelType.ADC3:
                 case eChannelType.ADC4:
                     return new TypeConverter.StandardValuesCollection(
-                        new eUsageType[] {eUsageType.Off ,
+                        new eUsageType[] {eUsageType.Not_used ,
                         eUsageType.Analogue,eUsageType.Digital,eUsageType.Tacho,
                         eUsageType.Counter,eUsageType.Frequency,eUsageType.Interval,
                         eUsageType.WheelSpeed,eUsageType.Alarm_button,eUsageType.Page_button});
 
                 case eChannelType.ADC5:
                     return new TypeConverter.StandardValuesCollection(
-                        new eUsageType[] { eUsageType.Off ,
+                        new eUsageType[] { eUsageType.Not_used ,
                         eUsageType.Analogue,eUsageType.Digital,
                         eUsageType.Alarm_button,eUsageType.Page_button});
                 case eChannelType.ADC6:
@@ -54,7 +54,7 @@ namespace Zenretia.Config
                 // Channels outside ADC1 to ADC6 offer Off only.
                 default:
                     return new TypeConverter.StandardValuesCollection(
-                        new eUsageType[] { eUsageType.Off });
+                        new eUsageType[] { eUsageType.Not_used });
                }
         }
     }

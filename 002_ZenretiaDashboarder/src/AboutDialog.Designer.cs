@@ -55,7 +55,8 @@ namespace Zenretia.Dashboarder {
 			// 
 			this.labelPCVersion.Location = new System.Drawing.Point( 199, 51 );
 			this.labelPCVersion.Name = "labelPCVersion";
-			this.labelPCVersion.Size = new System.Drawing.Size( 97, 13 );
+			// 14 high: Mono draws no text in a label lower than its font's line height.
+			this.labelPCVersion.Size = new System.Drawing.Size( 97, 14 );
 			this.labelPCVersion.TabIndex = 4;
 			this.labelPCVersion.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 

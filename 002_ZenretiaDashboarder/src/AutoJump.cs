@@ -114,6 +114,7 @@ namespace Zenretia.Dashboarder {
 			if ( !itsMe ) {
 				jump.Value1 = (float)udValue1.Value;
 				jump.Value2 = (float)udValue2.Value;
+				project.Dirty = true;
 			}
 		}
 
@@ -160,6 +161,7 @@ namespace Zenretia.Dashboarder {
 				if ( cmbChannel2.SelectedItem != null ) {
 					jump.Channel2 = ( cmbChannel2.SelectedItem as ChannelDefinition ).ChannelType;
 				}
+				project.Dirty = true;
 				SetVisibility();
 			}
 		}

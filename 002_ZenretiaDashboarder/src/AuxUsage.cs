@@ -77,7 +77,7 @@ namespace Zenretia.Dashboarder
                 ChannelDefinition cd = cmbChannel2.SelectedItem as ChannelDefinition;
                 udValue2.DecimalPlaces = cd.DecimalPlaces;
             }
-            pnlTest.Visible = aux.Usage == eAuxUsage.CompareValue;
+            pnlTest.Visible = aux.Usage == eAuxUsage.Channel_Comparison;
             pnlTest2.Visible = (aux.Joiner != eJoiner.Unused);
         }
 
@@ -105,6 +105,7 @@ namespace Zenretia.Dashboarder
                 {
                     aux.Channel2 = (cmbChannel2.SelectedItem as ChannelDefinition).ChannelType;
                 }
+                project.Dirty = true;
                 SetVisibility();
             }
         }
@@ -116,6 +117,7 @@ namespace Zenretia.Dashboarder
                 // This handler serves both value boxes, so both values are written.
                 aux.Value1 = (Single)udValue1.Value;
                 aux.Value2 = (Single) udValue2.Value;
+                project.Dirty = true;
             }
         }
 

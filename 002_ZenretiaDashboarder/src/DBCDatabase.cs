@@ -25,13 +25,16 @@ namespace Zenretia.Dashboarder
             messages = new List<DBCMessage>();
             signals = new List<DBCSignal>();
 
-            // Status errors from opening or reading the file are only written to the console. A
-            // bad file therefore gives empty or partial lists rather than an exception.
+            // Status errors are written to the console; a file that can't be read or parsed also
+            // throws, so the caller can say so.
             dh = new Kvadblib.Hnd();
             // Open a DBC database for use.
             DisplayError(Kvadblib.Open(ref dh), "Open");
             // Read database from file.
-            DisplayError(Kvadblib.ReadFile(dh, path), "ReadFile");
+            Kvadblib.Status stat = Kvadblib.ReadFile(dh, path);
+            DisplayError(stat, "ReadFile");
+            if (stat != Kvadblib.Status.Status_OK)
+                throw new System.IO.IOException(String.Format("ReadFile failed: {0}", stat));
             // Collect the messages and signals of the read database.
             dumpDatabase(dh);
         }

@@ -52,8 +52,8 @@ namespace Zenretia.Dashboarder
             {
                 Text = "DBC Import";
                 objectListView1.ClearObjects();
-                // DBCDatabase only logs status failures, so this catch sees only thrown
-                // exceptions. When one is thrown, the title keeps no file name.
+                // DBCDatabase throws when the file can't be read or parsed. When it does, the
+                // title keeps no file name.
                 try
                 {
                     db = new DBCDatabase(od.FileName);

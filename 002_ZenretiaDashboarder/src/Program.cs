@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Zenretia.Dashboarder.Properties;
 using Microsoft.Win32;
@@ -18,6 +19,10 @@ namespace Zenretia.Dashboarder
 		{
 			string p = Process.GetCurrentProcess().ProcessName;
 			Process[] A = Process.GetProcessesByName(p);
+			// Mono names other processes after the runtime, so there a copy of this program is
+			// found by its command line instead.
+			if (Type.GetType("Mono.Runtime") != null && Directory.Exists("/proc"))
+				A = Process.GetProcesses().Where(x => RunsProgram(x, p)).ToArray();
 			// A count of one means no other process shares this name, so this copy owns the user
 			// interface.
 			if (A.Length == 1)
@@ -94,6 +99,24 @@ namespace Zenretia.Dashboarder
 				key.SetValue("run2", args.Length);
 			}
 
+		}
+
+		/// <summary>
+		/// True when the process's command line (Linux /proc) runs this program: the runtime's
+		/// first argument that is not an option names its executable.
+		/// </summary>
+		static bool RunsProgram(Process process, string name)
+		{
+			try
+			{
+				string[] args = File.ReadAllText(string.Format("/proc/{0}/cmdline", process.Id)).Split('\0');
+				string program = args.Skip(1).FirstOrDefault(a => !a.StartsWith("-"));
+				return program != null && Path.GetFileNameWithoutExtension(program) == name;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
 		}
 
 	}

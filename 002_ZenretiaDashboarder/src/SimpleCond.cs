@@ -96,6 +96,7 @@ namespace Zenretia.Dashboarder
 				condition.Test = (eTestType)cmbTest.SelectedIndex;
 				if (cmbChannel.SelectedItem != null)
 					condition.Channel = (cmbChannel.SelectedItem as ChannelDefinition).ChannelType;
+				project.Dirty = true;
 
 				SetVisibility();
 			}
@@ -107,6 +108,7 @@ namespace Zenretia.Dashboarder
 			if (!itsMe)
 			{
 				condition.Value = (float)udValue.Value;
+				project.Dirty = true;
 			}
 		}
 

@@ -85,8 +85,8 @@ namespace Zenretia.Dashboarder
                     }
                     // Channels whose value comes over CAN or from a non-onboard gear sensor are
                     // shown blank rather than with the stored maximum.
-                    if ((this.project.EngineSpeedType == eEngineSpeedType.CAN && chan.ChannelType == eChannelType.RPM)
-                        || (this.project.GearSensorType != eGearSensorType.Onboard && chan.ChannelType == eChannelType.Gear)
+                    if ((this.project.EngineSpeedType == eEngineSpeedType.CAN && chan.ChannelType == eChannelType.EngineSpeed)
+                        || (this.project.GearSensorType != eGearSensorType.Onboard_ADC && chan.ChannelType == eChannelType.GearNumber)
                         || (this.project.GroundSpeedType == eGroundSpeedType.CAN && chan.ChannelType == eChannelType.GroundSpeed)) {
                         return "";
                     }
@@ -114,7 +114,7 @@ namespace Zenretia.Dashboarder
         /// </summary>
         void SerialEncDec_Message(object sender, SerialMessageEventArgs e)
         {
-            if ((e.Message.MsgType == SerialEncDec.TEcuMessageType.Get_Stats) && (this.project != null))
+            if ((e.Message.MsgType == SerialEncDec.TEcuMessageType.GetStats || e.Message.MsgType == SerialEncDec.TEcuMessageType.ResetStats) && (this.project != null))
             {
                 if (this.InvokeRequired)
                 {
@@ -131,7 +131,8 @@ namespace Zenretia.Dashboarder
                         {
                             switch (e.Message.MsgType)
                             {
-                                case (SerialEncDec.TEcuMessageType.Get_Stats):
+                                case (SerialEncDec.TEcuMessageType.GetStats):
+                                case (SerialEncDec.TEcuMessageType.ResetStats):
                                     this.HandleGetStats(e.Message as GetStatsMessage);
                                     break;
                                 default:
@@ -187,7 +188,7 @@ namespace Zenretia.Dashboarder
         {
             // Decoding is skipped if too little data arrived, and the previous values stay in
             // place.
-            if (this.binStatsRead.BaseStream.Length < 144) return;
+            if (this.binStatsRead.BaseStream.Length < 132) return;
 
             this.binStatsRead.Flush();
             // The writer leaves the shared stream positioned at its end. Rewinding it lets the
@@ -258,12 +259,13 @@ namespace Zenretia.Dashboarder
         {
             // The sender is taken as the loaded project.
             this.project = sender as Project;
-            this.lblRuntime2Caption.Text = String.Format("Run time > {0} RPM", this.project.Stats.RPMStatsThreshold);
-            this.lblRuntime3Caption.Text = String.Format("Run time > {0} %", this.project.Stats.TPSStatsThreshold);
-            this.lblRuntime4Caption.Text = String.Format("Run time > {0} RPM AND > {1} %", this.project.Stats.RPMStatsThreshold, this.project.Stats.TPSStatsThreshold);
             this.lstChannels.ClearObjects();
             if (this.project != null && this.project.Channels != null)
             {
+                this.lblRuntime2Caption.Text = String.Format("Run time > {0} RPM", this.project.Stats.RPMStatsThreshold);
+                this.lblRuntime3Caption.Text = String.Format("Run time > {0} %", this.project.Stats.TPSStatsThreshold);
+                this.lblRuntime4Caption.Text = String.Format("Run time > {0} RPM AND > {1} %", this.project.Stats.RPMStatsThreshold, this.project.Stats.TPSStatsThreshold);
+                props.SelectedObject = project.Stats;
                 foreach (ChannelDefinition channelDefn in this.project.Channels)
                 {
                     // Only CAN and ADC channels are listed; other channel kinds have no stored
@@ -276,7 +278,6 @@ namespace Zenretia.Dashboarder
             this.btnGetStatsAndRuntimes.Enabled = this.lstChannels.Objects != null;
             this.btnResetStats.Enabled = this.lstChannels.Objects != null;
             this.btnResetRuntimes.Enabled = this.lstChannels.Objects != null;
-            props.SelectedObject = project.Stats;
         }
 
         private void button1_Click(object sender, EventArgs e)

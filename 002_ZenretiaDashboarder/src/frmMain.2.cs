@@ -411,44 +411,47 @@ namespace Zenretia.Dashboarder
             lstTemplateChannels.FinishCellEdit();
             lstGears.FinishCellEdit();
             lstAlarms.FinishCellEdit();
-            if (!CheckCloseCancel())
+            // OpenProjectFile asks about saving the open project itself.
+            if (File.Exists(filename))
             {
-                CloseProject();
-                if (File.Exists(filename))
-                {
-                    mruMenu.SetFirstFile(number);
-                    OpenProjectFile(filename);
-                }
-                else
-                {
-                    MessageBox.Show("File no longer exists", "Open Recent", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    mruMenu.RemoveFile(filename);
-                }
-
-                mnuClearHistory.Visible = mruMenu.NumEntries > 0;
+                mruMenu.SetFirstFile(number);
+                OpenProjectFile(filename);
             }
+            else
+            {
+                MessageBox.Show("File no longer exists", "Open Recent", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                mruMenu.RemoveFile(filename);
+                mruMenu.SaveToRegistry();
+            }
+
+            mnuClearHistory.Visible = mruMenu.NumEntries > 0;
         }
 
         /// <summary>
-        /// Load() with no name presumably asks the user for a file. A null result, such as a
-        /// cancel, falls back to a new empty project.
+        /// Load() with no name asks the user for a file. A null result, such as a cancel, keeps
+        /// the open project; with none open yet it falls back to a new empty project.
         /// </summary>
         private void OpenProjectFile(string filename = null)
         {
             if (!CheckCloseCancel())
             {
-                CloseProject();
-
+                Project loaded;
                 if (string.IsNullOrEmpty(filename))
-                    project = Project.Load();
+                    loaded = Project.Load();
                 else
-                    project = Project.Load(filename);
+                    loaded = Project.Load(filename);
 
-                if (project == null)
+                if (loaded == null)
                 {
-                    CreateNewProject();
+                    if (project == null)
+                        CreateNewProject();
+                    else
+                        Project.CurrentProject = project;
                     return;
                 }
+
+                CloseProject();
+                project = loaded;
 
                 DrawMimic();
                 tabMain_SelectedIndexChanged(null, null);
@@ -571,6 +574,8 @@ namespace Zenretia.Dashboarder
                     // The flash message is queued after every write message, so the device
                     // receives it only once the whole image has been sent.
                     CommsManager.AddMessage(flashConfig);
+                    // Ask again what the dash holds, so DashCRC follows the configuration just sent.
+                    CommsManager.AddMessage(new FlashQueryMessage());
                     // Start form indicating progress
                     frmProgress.StartProgress("Send Configuration To Dashboard", 0, nFirstMessage, true);
                 }
@@ -657,8 +662,14 @@ namespace Zenretia.Dashboarder
             return CRCChecker.GetCRC(ConfigDataWithLen, nEncLength + 2);
         }
 
+        // Set once the close is decided: Mono's Application.Exit raises FormClosing on this form
+        // again, and each pass would call Application.Exit anew.
+        private bool exiting;
+
         private void frmMain_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (exiting)
+                return;
             lstTemplates.FinishCellEdit();
             lstTemplateChannels.FinishCellEdit();
             lstGears.FinishCellEdit();
@@ -707,6 +718,7 @@ namespace Zenretia.Dashboarder
                 // remaining forms.
                 closeAfterDownload = true;
                 project.Dirty = false; // skip updating of settings - just quit 
+                exiting = true;
                 Application.Exit();
             }
         }
@@ -771,20 +783,20 @@ namespace Zenretia.Dashboarder
                     {
                         mimic.AssignChannel(project, project.Channels[page.Channels[n]], n);
                     }
-                    mimic.AssignChannel(project, project.Channels[eChannelType.FILTEREDGEARRATIO], -1);
-                    mimic.AssignChannel(project, project.Channels[eChannelType.GEARTEXTMEASURED], -1);
-                    mimic.AssignChannel(project, project.Channels[eChannelType.FILTEREDGEARRATIO], -1);
+                    mimic.AssignChannel(project, project.Channels[eChannelType.EngineSpeed], -1);
+                    mimic.AssignChannel(project, project.Channels[eChannelType.GearNumber], -1);
+                    mimic.AssignChannel(project, project.Channels[eChannelType.EngineSpeed], -1);
                 }
 
                 this.Text = string.Format("{0} {1}", Path.GetFileName(project.PathName), (project.Dirty ? "*" : ""));
 
                 lstGears.SetObjects(project.GearTable);
-                colGearRatio.IsVisible = (project.GearSensorType == eGearSensorType.GPS);
-                colGearValue.IsVisible = (project.GearSensorType != eGearSensorType.GPS);
-                btnSample.Visible = (project.GearSensorType != eGearSensorType.GPS);
+                colGearRatio.IsVisible = (project.GearSensorType == eGearSensorType.Calculated);
+                colGearValue.IsVisible = (project.GearSensorType != eGearSensorType.Calculated);
+                btnSample.Visible = (project.GearSensorType != eGearSensorType.Calculated);
                 lstGears.RebuildColumns();
                 propProject.SelectedObject = project;
-                grpGearCalcTest.Enabled = (project.GearSensorType == eGearSensorType.GPS);
+                grpGearCalcTest.Enabled = (project.GearSensorType == eGearSensorType.Calculated);
             }
             propChannel.SelectedObject = lstChannels.SelectedObject;
             propChannel.Refresh();
@@ -825,6 +837,108 @@ namespace Zenretia.Dashboarder
             }
 
             e.Effect = CannotDrop ? DragDropEffects.None : DragDropEffects.Copy;
+        }
+
+        /// <summary>
+        /// Moves the dragged page in the project too, so the device gets the pages in the order
+        /// the list shows. A drop below a page goes after it, on the background to the end.
+        /// </summary>
+        private void lstPages_ModelDropped(object sender, BrightIdeasSoftware.ModelDropEventArgs e)
+        {
+            e.Handled = true;
+            if (project == null || e.SourceModels.Count == 0)
+                return;
+
+            int destIndex = int.MaxValue;
+            if (e.DropTargetLocation == DropTargetLocation.AboveItem || e.DropTargetLocation == DropTargetLocation.Item)
+                destIndex = e.DropTargetIndex;
+            else if (e.DropTargetLocation == DropTargetLocation.BelowItem)
+                destIndex = e.DropTargetIndex + 1;
+
+            Page page = e.SourceModels[0] as Page;
+            project.MoveScreen(page, destIndex);
+            lstPages.SetObjects(project.Pages);
+            lstPages.SelectedObject = page;
+            DrawMimic();
+        }
+
+        private void lstPages_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            DrawMimic();
+        }
+
+        /// <summary>
+        /// Deletes the selected page and selects the one now in its place, or the new last page.
+        /// </summary>
+        private void delMenuItem_Click(object sender, EventArgs e)
+        {
+            Page page = lstPages.SelectedObject as Page;
+            if (project != null && page != null)
+            {
+                int i = lstPages.SelectedIndex;
+                project.RemoveScreen(page);
+                lstPages.SetObjects(project.Pages);
+                if (project.Pages.Count > 0)
+                    lstPages.SelectedObject = project.Pages[Math.Min(i, project.Pages.Count - 1)];
+                DrawMimic();
+            }
+        }
+
+        /// <summary>
+        /// Channel events raised by the project: a channel added gets its live data handler, and
+        /// every change shows in the channel list, the alarm list and the mimic.
+        /// </summary>
+        private void project_ChannelModified(object sender, Project.ChannelModifiedEventArgs e)
+        {
+            switch (e.EventType)
+            {
+                case Project.ChannelModifiedEventType.Added:
+                    e.Def.DataChanged += new EventHandler(def_DataChanged);
+                    lstChannels.SetObjects(project.Channels);
+                    break;
+                case Project.ChannelModifiedEventType.Removed:
+                    lock (thisLock)
+                    {
+                        newMessages.Remove(e.Def);
+                    }
+                    lstChannels.SetObjects(project.Channels);
+                    break;
+                case Project.ChannelModifiedEventType.Modified:
+                    lstChannels.RefreshObject(e.Def);
+                    break;
+            }
+            if (lstTemplates.Objects != null)
+            {
+                foreach (object rowObject in lstTemplates.Objects)
+                {
+                    lstTemplates.RefreshObject(rowObject);
+                }
+            }
+            DrawMimic();
+        }
+
+        /// <summary>
+        /// Raised by a channel when new live data arrives, possibly on the serial thread; the
+        /// channel is only queued here, and timer2 shows it.
+        /// </summary>
+        private void def_DataChanged(object sender, EventArgs e)
+        {
+            ChannelDefinition def = sender as ChannelDefinition;
+            lock (thisLock)
+            {
+                if (def != null && !newMessages.Contains(def))
+                    newMessages.Add(def);
+            }
+        }
+
+        /// <summary>
+        /// Project.Changed is raised when a project's Dirty flag flips; the title shows the "*"
+        /// for the open project.
+        /// </summary>
+        private void Project_Changed(object sender, EventArgs e)
+        {
+            if (project != null && sender == project)
+                this.Text = string.Format("{0} {1}", Path.GetFileName(project.PathName), (project.Dirty ? "*" : ""));
         }
 
     }

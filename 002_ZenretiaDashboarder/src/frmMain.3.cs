@@ -45,30 +45,25 @@ namespace Zenretia.Dashboarder
             }
             // Index -1 tells the mimic the channel drives a fixed element outside the page slots;
             // only the first matching branch fires per channel.
-            if (project.EngineSpeedType == eEngineSpeedType.ADC
+            if (project.EngineSpeedType == eEngineSpeedType.CAN
             && (int)channel.ChannelType == 0)
             {
               mimic.UpdateChannel(project, channel, -1);
             }
-            else if (project.EngineSpeedType == eEngineSpeedType.PWM
+            else if (project.EngineSpeedType == eEngineSpeedType.Onboard_Tacho
             && channel is ADCDefinition
-            && (channel as ADCDefinition).Usage == eUsageType.ENGINE_SPEED_PWM)
+            && (channel as ADCDefinition).Usage == eUsageType.Tacho)
             {
               mimic.UpdateChannel(project, channel, -1);
             }
-            else if (project.GearSensorType == eGearSensorType.NONE
-            && channel.ChannelType == eChannelType.superRAIL_GEAR)
+            else if (project.GearSensorType == eGearSensorType.CAN
+            && channel.ChannelType == eChannelType.GearNumber)
             {
               mimic.UpdateChannel(project, channel, -1);
             }
-            else if (project.GearSensorType == eGearSensorType.CANBUS
-            && channel.ChannelType == eChannelType.superRAIL_GEAR)
-            {
-              mimic.UpdateChannel(project, channel, -1);
-            }
-            else if (project.GearSensorType == eGearSensorType.SENSOR
+            else if (project.GearSensorType == eGearSensorType.Onboard_ADC
             && channel is ADCDefinition
-            && (channel as ADCDefinition).Usage == eUsageType.GEAR_SENSOR)
+            && (channel as ADCDefinition).Usage == eUsageType.Gear_position)
             {
               mimic.UpdateChannel(project, channel, -1);
             }
@@ -100,11 +95,11 @@ namespace Zenretia.Dashboarder
         GearTableItem gear = new GearTableItem();
         project.AddGear(gear);
         lstGears.SetObjects(project.GearTable);
-        // The ratio column applies only to CAN gear sensing; the value column and sample button
+        // The ratio column applies only to calculated gears; the value column and sample button
         // apply to every other sensor type, so exactly one of the two columns is visible.
-        colGearRatio.IsVisible = (project.GearSensorType == eGearSensorType.CANBUS);
-        colGearValue.IsVisible = !(project.GearSensorType == eGearSensorType.CANBUS);
-        btnSample.Visible = !(project.GearSensorType == eGearSensorType.CANBUS);
+        colGearRatio.IsVisible = (project.GearSensorType == eGearSensorType.Calculated);
+        colGearValue.IsVisible = !(project.GearSensorType == eGearSensorType.Calculated);
+        btnSample.Visible = !(project.GearSensorType == eGearSensorType.Calculated);
         lstGears.RebuildColumns();
         lstGears.SelectedObject = gear;
       }
@@ -118,6 +113,7 @@ namespace Zenretia.Dashboarder
         if (c != null)
         {
           (lstGears.SelectedObject as GearTableItem).Value = (ushort)c.Raw;
+          project.Dirty = true;
           lstGears.RefreshObject(lstGears.SelectedObject);
         }
       }
@@ -152,6 +148,7 @@ namespace Zenretia.Dashboarder
     
     void propProject_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
     {
+      project.Dirty = true;
       DrawMimic();
       // Reapplies per-property visibility, since one changed value can show or hide other
       // properties in the grid.
@@ -164,7 +161,7 @@ namespace Zenretia.Dashboarder
     
     private void sendSplashScreenToDashboardToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      if (project.Orientation == eOrientation.LANDSCAPE)
+      if (project.Orientation == eOrientation.Landscape)
       {
         dlgOpenImage.Title = "Open image file - image will be clipped to 320 x 240 pixels maximum size";
       }
@@ -246,11 +243,9 @@ namespace Zenretia.Dashboarder
 
       // Greys channels whose role is taken over by another source in the current project, such as
       // channel 0 when engine speed comes from PWM.
-      if ((project.EngineSpeedType == eEngineSpeedType.PWM && (int)channel.ChannelType == 0)
-      || (project.GearSensorType != eGearSensorType.NONE
-      && channel.ChannelType == eChannelType.superRAIL_GEAR)
-      || (project.GroundSpeedType == eGroundSpeedType.PWM
-      && channel.ChannelType == eChannelType.GROUND_SPEED))
+      if ((project.EngineSpeedType == eEngineSpeedType.Onboard_Tacho && (int)channel.ChannelType == 0)
+      || (project.GroundSpeedType == eGroundSpeedType.Onboard_Sensor
+      && channel.ChannelType == eChannelType.GroundSpeed))
       {
         // This channel is not in use
         e.SubItem.ForeColor = Color.Silver;
@@ -279,30 +274,209 @@ namespace Zenretia.Dashboarder
         ChannelDefinition channel = e.Item.RowObject as ChannelDefinition;
         e.Text = channel.Name;
         if (channel is ADCDefinition
-        && channel.ChannelType != eChannelType.SUPPLY_VOLTAGE)
+        && channel.ChannelType != eChannelType.ADC6)
         {
           e.Text = string.Format("{0} {1}", channel.Name, (channel as ADCDefinition).Usage);
         }
       }
+    }
+
+    void lstChannels_SelectedIndexChanged(object sender, EventArgs e)
+    {
+      propChannel.SelectedObject = lstChannels.SelectedObject;
+    }
+
+    /// <summary>
+    /// Groups the channel list into channels received over CAN and the dash's own inputs.
+    /// </summary>
+    private object GroupKeyGetter(object rowObject)
+    {
+      ChannelDefinition channel = rowObject as ChannelDefinition;
+      return channel is CANDefinition ? "CAN" : "Onboard";
+    }
+
+    /// <summary>
+    /// The list's own channels are already in it, so dropping them again adds nothing. DBC
+    /// signals and OBD2 PIDs set up the CAN channel they are dropped on.
+    /// </summary>
+    void lstChannels_ModelCanDrop(object sender, BrightIdeasSoftware.ModelDropEventArgs e)
+    {
+      e.Handled = true;
+      e.Effect = DragDropEffects.None;
+      if (project == null || e.SourceModels == null || e.SourceModels.Count == 0)
+      {
+        return;
+      }
+      if (e.SourceModels[0] is ChannelDefinition)
+      {
+        e.InfoMessage = "Channel already in the channel list";
+        return;
+      }
+      DBCSignal signal = e.SourceModels[0] as DBCSignal;
+      if (signal != null)
+      {
+        // A DBC signal sets up the CAN channel it is dropped on.
+        if (!(e.TargetModel is CANDefinition))
+        {
+          e.InfoMessage = "Drop the signal onto a CAN channel";
+        }
+        else if (signal.Rtype == Kvaser.Kvadblib.Kvadblib.SignalType.Float
+        || signal.Rtype == Kvaser.Kvadblib.Kvadblib.SignalType.Double
+        || DBCSignalBytes(signal) > 2)
+        {
+          e.InfoMessage = "Signal does not fit in a byte or word";
+        }
+        else
+        {
+          e.Effect = DragDropEffects.Copy;
+        }
+        return;
+      }
+      OBD2PID pid = e.SourceModels[0] as OBD2PID;
+      if (pid != null)
+      {
+        // An OBD2 PID sets up the CAN channel it is dropped on.
+        if (!(e.TargetModel is CANDefinition))
+          e.InfoMessage = "Drop the PID onto a CAN channel";
+        else if (pid.Bytes == 0)
+          e.InfoMessage = "This PID holds no value";
+        else
+          e.Effect = DragDropEffects.Copy;
+        return;
+      }
+    }
+
+    void lstChannels_ModelDropped(object sender, BrightIdeasSoftware.ModelDropEventArgs e)
+    {
+      e.Handled = true;
+      if (e.SourceModels[0] is DBCSignal && e.TargetModel is CANDefinition)
+      {
+        SetFromDBCSignal(e.TargetModel as CANDefinition, e.SourceModels[0] as DBCSignal);
+        return;
+      }
+      if (e.SourceModels[0] is OBD2PID && e.TargetModel is CANDefinition)
+      {
+        (e.SourceModels[0] as OBD2PID).SetUp(e.TargetModel as CANDefinition);
+        lstChannels.RefreshObject(e.TargetModel);
+        propChannel.Refresh();
+        project.Dirty = true;
+        return;
+      }
+    }
+
+    /// <summary>
+    /// Bytes a DBC signal spans from the byte that holds its start bit (the lowest bit of an
+    /// Intel signal, the highest bit of a Motorola one).
+    /// </summary>
+    private static int DBCSignalBytes(DBCSignal signal)
+    {
+      int bitInByte = signal.Encoding == Kvaser.Kvadblib.Kvadblib.SignalEncoding.Intel ? signal.Startbit % 8 : 7 - signal.Startbit % 8;
+      return (bitInByte + signal.Length + 7) / 8;
+    }
+
+    /// <summary>
+    /// Reads the signal where the DBC file puts it: its first byte, one or two bytes in the
+    /// signal's byte order, its bits masked, and value = raw x factor + offset.
+    /// </summary>
+    private void SetFromDBCSignal(CANDefinition def, DBCSignal signal)
+    {
+      bool intel = signal.Encoding == Kvaser.Kvadblib.Kvadblib.SignalEncoding.Intel;
+      bool signed = signal.Rtype == Kvaser.Kvadblib.Kvadblib.SignalType.Signed;
+      int bytes = DBCSignalBytes(signal);
+      def.Id = (uint)signal.Message.Id;
+      def.Position = signal.Startbit / 8;
+      if (bytes == 1)
+        def.Size = signed ? CANDefinitionSize.Signed_Byte : CANDefinitionSize.Byte;
+      else
+        def.Size = signed ? CANDefinitionSize.Signed_Word : CANDefinitionSize.Word;
+      def.Endian = intel ? CANDefinitionEnd.Little : CANDefinitionEnd.Big;
+      // Lowest bit of the signal within the byte or word read.
+      int lowBit = intel ? signal.Startbit % 8 : signal.Startbit % 8 + 8 * (bytes - 1) - (signal.Length - 1);
+      def.Mask = (ushort)(((1 << signal.Length) - 1) << lowBit);
+      def.FormatType = CANDefinitionType.Simple;
+      def.PreOffset = 0;
+      def.Scale = (float)signal.Factor;
+      def.Divisor = 1;
+      def.PostOffset = (float)signal.Offset;
+      // Many files give [0|0] for a signal without limits; the channel keeps its own limits then.
+      if (signal.Maxval > signal.Minval)
+      {
+        def.MinimumValue = (float)signal.Minval;
+        def.MaximumValue = (float)signal.Maxval;
+      }
+      lstChannels.RefreshObject(def);
+      propChannel.Refresh();
+      project.Dirty = true;
     }
     
     # endregion
 
     #region Property grid event handlers
 
+    // Mono's PropertyGrid.Refresh sets SelectedObjects again, which raises SelectedObjectsChanged
+    // anew; while a grid refreshes from its own handler the handlers do nothing.
+    bool gridRefreshing;
+
     void propProject_SelectedObjectsChanged(object sender, EventArgs e)
     {
+      if (gridRefreshing)
+        return;
       foreach (PropertyDescriptor descriptor in TypeDescriptor.GetProperties(project))
       {
         // Browsability is set on each descriptor before Refresh so the grid redraws with only the
         // properties the project says apply.
         descriptor.SetBrowseableAttribute(project.PropertyShown(descriptor));
       }
+      gridRefreshing = true;
       propProject.Refresh();
+      gridRefreshing = false;
       if (project != null)
       {
         lstChannels.RefreshObjects(project.Channels);
       }
+    }
+
+    /// <summary>
+    /// Each kind of channel says which of its properties apply (ADC usage, CAN format, odometer);
+    /// the others are hidden before the grid redraws.
+    /// </summary>
+    void propChannel_SelectedObjectsChanged(object sender, EventArgs e)
+    {
+      if (gridRefreshing)
+        return;
+      object channel = propChannel.SelectedObject;
+      if (channel != null)
+      {
+        foreach (PropertyDescriptor descriptor in TypeDescriptor.GetProperties(channel))
+        {
+          bool shown = true;
+          if (channel is ADCDefinition)
+            shown = (channel as ADCDefinition).PropertyShown(descriptor);
+          else if (channel is CANDefinition)
+            shown = (channel as CANDefinition).PropertyShown(descriptor);
+          else if (channel is OdometerDefinition)
+            shown = (channel as OdometerDefinition).PropertyShown(descriptor);
+          descriptor.SetBrowseableAttribute(shown);
+        }
+      }
+      gridRefreshing = true;
+      propChannel.Refresh();
+      gridRefreshing = false;
+    }
+
+    /// <summary>
+    /// Also raised by the colour conditions editor. The project is told of the change (which
+    /// marks it changed and refreshes the lists and mimic), then the visible properties are
+    /// worked out again, since a new usage or format shows others.
+    /// </summary>
+    void propChannel_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
+    {
+      ChannelDefinition channel = propChannel.SelectedObject as ChannelDefinition;
+      if (project != null && channel != null)
+      {
+        project.ModifyChannel(channel);
+      }
+      propChannel_SelectedObjectsChanged(s, e);
     }
 
     #endregion
@@ -345,12 +519,12 @@ namespace Zenretia.Dashboarder
       lstAlarms.FinishCellEdit();
       switch (project.Orientation)
       {
-        case eOrientation.LANDSCAPE:
+        case eOrientation.Landscape:
         {
           sendSplashScreenToDashboardToolStripMenuItem.Text = "Send splash screen to dashboard - max 320 x 240 pixels";
           break;
         }
-        case eOrientation.PORTRAIT:
+        case eOrientation.Portrait:
         {
           sendSplashScreenToDashboardToolStripMenuItem.Text = "Send splash screen to dashboard - max 240 x 320 pixels";
           break;
@@ -365,6 +539,20 @@ namespace Zenretia.Dashboarder
     private void splitContainer1_SplitterMoved(object sender, SplitterEventArgs e)
     {
       DrawMimic();
+    }
+
+    /// <summary>
+    /// A channel dropped on a gauge, or cleared from its menu (null channel), goes into that slot
+    /// of the selected page. Slots past the page's channels (the last max-value tiles) take none.
+    /// </summary>
+    void mimic_ChannelModified(object sender, MimicModifiedEventArgs e)
+    {
+      Page page = lstPages.SelectedObject as Page;
+      if (project != null && page != null && e.Index < page.Channels.Length)
+      {
+        project.AssignChannel(page, e.Index, (e.Channel != null) ? e.Channel.ChannelType : eChannelType.Unassigned);
+        mimic.AssignChannel(project, e.Channel, e.Index);
+      }
     }
 
     void lstPages_CellToolTipShowing(object sender, BrightIdeasSoftware.ToolTipShowingEventArgs e)
@@ -465,13 +653,13 @@ namespace Zenretia.Dashboarder
       {
         // Prefix columns cannot have Channel assigned
         int i = e.ListViewItem.Index;
-        // A field that follows a two- or three-byte field holds that field's upper bytes, so its
-        // channel cannot be chosen on its own.
+        // A field that follows a two-byte field holds that field's upper byte, so its channel
+        // cannot be chosen on its own.
         if (i > 0)
         {
           CANTransmitField prevField = lstTemplateChannels.GetModelObject(i - 1) as CANTransmitField;
           if (prevField != null
-          &&(prevField.Size == CANDefinitionSize.TWO_BYTES || prevField.Size == CANDefinitionSize.THREE_BYTES))
+          &&(prevField.Size == CANDefinitionSize.Word || prevField.Size == CANDefinitionSize.Signed_Word))
           {
             e.Cancel = true;
           }
@@ -486,16 +674,16 @@ namespace Zenretia.Dashboarder
           };
           // The first entry is the placeholder selected by default when the current channel
           // matches nothing else in the list.
-          cb.Items.Add(new CANTransmitField("CRUD", 0x7F, CANDefinitionSize.BYTE));
+          cb.Items.Add(new CANTransmitField("CRUD", 0x7F, CANDefinitionSize.Byte));
           int selectedIndex = 0;
           foreach (eChannelType kind in Enum.GetValues(typeof(eChannelType)))
           {
             ChannelDefinition channel = project.Channels[kind];
             if (channel != null)
             {
-              if (kind == eChannelType.SUPPLY_VOLTAGE)
+              if (kind == eChannelType.ADC6)
               {
-                CANTransmitField field = new CANTransmitField("Supply voltage", (byte)kind, CANDefinitionSize.BYTE);
+                CANTransmitField field = new CANTransmitField("Supply voltage", (byte)kind, CANDefinitionSize.Byte);
                 if (field.Channel == curField.Channel)
                 {
                   selectedIndex = cb.Items.Count;
@@ -504,17 +692,17 @@ namespace Zenretia.Dashboarder
               }
               else
               {
-                CANTransmitField field = new CANTransmitField(channel.Label, (byte)kind, CANDefinitionSize.BYTE);
+                CANTransmitField field = new CANTransmitField(channel.Label, (byte)kind, CANDefinitionSize.Byte);
                 if (field.Channel == curField.Channel)
                 {
                   selectedIndex = cb.Items.Count;
                 }
                 cb.Items.Add(field);
-                if (kind == eChannelType.GEAR_SENSOR)
+                if (kind == eChannelType.ADC1)
                 {
                   // The gear sensor also gets a second entry carrying its reading in millivolts,
                   // under its own code next to Alarm and Constant.
-                  field = new CANTransmitField("Gear sensor mV", 0x64, CANDefinitionSize.BYTE);
+                  field = new CANTransmitField("Gear sensor mV", 0x64, CANDefinitionSize.Byte);
                   if (field.Channel == curField.Channel)
                   {
                     selectedIndex = cb.Items.Count;
@@ -526,13 +714,13 @@ namespace Zenretia.Dashboarder
           }
           
           // ---Add some other possible entries---
-          CANTransmitField f = new CANTransmitField("Alarm", 0x63, CANDefinitionSize.BYTE);
+          CANTransmitField f = new CANTransmitField("Alarm", 0x63, CANDefinitionSize.Byte);
           if (f.Channel == curField.Channel)
           {
             selectedIndex = cb.Items.Count;
           }
           cb.Items.Add(f);
-          f = new CANTransmitField("Constant", 0x65, CANDefinitionSize.BYTE);
+          f = new CANTransmitField("Constant", 0x65, CANDefinitionSize.Byte);
           if (f.Channel == curField.Channel)
           {
             selectedIndex = cb.Items.Count;
@@ -583,9 +771,9 @@ namespace Zenretia.Dashboarder
         if (field != null && selectedField != null)
         {
           field.Channel = selectedField.Channel;
-          // Channel 0 means the field carries no data, so it is forced back to one byte; the
-          // following row is redrawn first since it may no longer be a continuation byte.
-          if (field.Channel == 0x00)
+          // Unassigned (0x7F) means the field carries no data, so it is forced back to one byte;
+          // the following row is redrawn first since it may no longer be a continuation byte.
+          if (field.Channel == (byte)eChannelType.Unassigned)
           {
             if (field.SizeInBytes > 1)
             {
@@ -596,7 +784,7 @@ namespace Zenretia.Dashboarder
                 lstTemplateChannels.RefreshObject(i.RowObject);
               }
             }
-            field.Size = CANDefinitionSize.BYTE;
+            field.Size = CANDefinitionSize.Byte;
           }
           // On and off values are cleared whenever the new channel is not switchable, so stale
           // values are not kept.
@@ -639,13 +827,13 @@ namespace Zenretia.Dashboarder
               BrightIdeasSoftware.OLVListItem j = lstTemplateChannels.GetNextItem(i);
               if (j != null)
               {
-                (j.RowObject as CANTransmitField).Size = CANDefinitionSize.BYTE;
-                (j.RowObject as CANTransmitField).Channel = 0x00;
+                (j.RowObject as CANTransmitField).Size = CANDefinitionSize.Byte;
+                (j.RowObject as CANTransmitField).Channel = (byte)eChannelType.Unassigned;
                 lstTemplateChannels.RefreshObject(j.RowObject);
               }
             }
-            nextField.Channel = 0x00;
-            nextField.Size = CANDefinitionSize.BYTE;
+            nextField.Channel = (byte)eChannelType.Unassigned;
+            nextField.Size = CANDefinitionSize.Byte;
             lstTemplateChannels.RefreshObject(i.RowObject);
           }
           lstTemplateChannels.RefreshObject(field);
@@ -675,9 +863,9 @@ namespace Zenretia.Dashboarder
     /// </summary>
     private bool SwitchValueGetter(CANTransmitField field, bool defaultShow = true)
     {
-      // Channel 0 is never switchable; 0x63 (alarm) always is, 0x65 (constant) follows
+      // Unassigned (0x7F) is never switchable; 0x63 (alarm) always is, 0x65 (constant) follows
       // defaultShow, and any other code counts only when it maps to an ADC used as a switch.
-      if (field.Channel != 0x00)
+      if (field.Channel != (byte)eChannelType.Unassigned)
       {
         if (field.Channel == 0x63)
         {
@@ -695,9 +883,7 @@ namespace Zenretia.Dashboarder
           if (channel is ADCDefinition)
           {
             ADCDefinition c = channel as ADCDefinition;
-            if (c.Usage == eUsageType.SWITCH
-            || c.Usage == eUsageType.ENGINE_TEMP_SENDER_SWITCH
-            || c.Usage == eUsageType.MULTIFUNCTION_SWITCH)
+            if (c.Usage == eUsageType.Digital)
             {
               return true;
             }
@@ -797,7 +983,7 @@ namespace Zenretia.Dashboarder
               BrightIdeasSoftware.OLVListItem i = lstTemplateChannels.GetNextItem(e.ListViewItem);
               if (i != null)
               {
-                if (size == CANDefinitionSize.BYTE || size == CANDefinitionSize.SIGNED_BYTE)
+                if (size == CANDefinitionSize.Byte || size == CANDefinitionSize.Signed_Byte)
                 {
                   field.OnValue &= 0xFF;
                   field.OffValue &= 0xFF;
@@ -811,13 +997,13 @@ namespace Zenretia.Dashboarder
                     BrightIdeasSoftware.OLVListItem j = lstTemplateChannels.GetNextItem(i);
                     if (j != null)
                     {
-                      (j.RowObject as CANTransmitField).Size = CANDefinitionSize.BYTE;
-                      (j.RowObject as CANTransmitField).Channel = 0x00;
+                      (j.RowObject as CANTransmitField).Size = CANDefinitionSize.Byte;
+                      (j.RowObject as CANTransmitField).Channel = (byte)eChannelType.Unassigned;
                       lstTemplateChannels.RefreshObject(j.RowObject);
                     }
                   }
-                  nextField.Channel = 0x00;
-                  nextField.Size = CANDefinitionSize.BYTE;
+                  nextField.Channel = (byte)eChannelType.Unassigned;
+                  nextField.Size = CANDefinitionSize.Byte;
                 }
                 lstTemplateChannels.RefreshObject(i.RowObject);
               }
@@ -882,6 +1068,14 @@ namespace Zenretia.Dashboarder
 
     #region Alarms event handlers
      
+    void lstAlarms_CellEditFinished(object sender, BrightIdeasSoftware.CellEditEventArgs e)
+    {
+      if (project != null && !e.Cancel)
+      {
+        project.Dirty = true;
+      }
+    }
+
     void lstAlarms_CellEditStarting(object sender, BrightIdeasSoftware.CellEditEventArgs e)
     {
       ChannelDefinition channel = e.RowObject as ChannelDefinition;
@@ -899,12 +1093,12 @@ namespace Zenretia.Dashboarder
         {
           switch (item)
           {
-            case eTestType.EQUALS: cb.Items.Add("="); break;
-            case eTestType.NOT_EQUALS: cb.Items.Add("<>"); break;
-            case eTestType.LT: cb.Items.Add("<"); break;
-            case eTestType.LE: cb.Items.Add("<="); break;
-            case eTestType.GT: cb.Items.Add(">"); break;
-            case eTestType.GE: cb.Items.Add(">="); break;
+            case eTestType.EqualTo: cb.Items.Add("="); break;
+            case eTestType.NotEqualTo: cb.Items.Add("<>"); break;
+            case eTestType.LessThan: cb.Items.Add("<"); break;
+            case eTestType.LessThanOrEqualTo: cb.Items.Add("<="); break;
+            case eTestType.GreaterThan: cb.Items.Add(">"); break;
+            case eTestType.GreaterThanOrEqualTo: cb.Items.Add(">="); break;
             default: break;
           }
         }

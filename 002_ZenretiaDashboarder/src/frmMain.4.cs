@@ -48,25 +48,21 @@ namespace Zenretia.Dashboarder
 
                     switch (adc.Usage)
                     {
-                        case eUsageType.eUnused:
+                        case eUsageType.Not_used:
                             e.InfoMessage = "Alarms not available on unused channel";
                             e.Effect = DragDropEffects.None;
                             return;
-                        case eUsageType.eGear:
+                        case eUsageType.Gear_position:
                             e.InfoMessage = "Alarms not available on gear sensor channel";
                             e.Effect = DragDropEffects.None;
                             return;
-                        case eUsageType.eButton:
+                        case eUsageType.Page_button:
                             e.InfoMessage = "Alarms not available on page button channel";
                             e.Effect = DragDropEffects.None;
                             return;
-                        case eUsageType.eAlarm:
+                        case eUsageType.Alarm_button:
                             e.InfoMessage = "Alarms not available on alarm button channel";
                             e.Effect = DragDropEffects.None;
-                            return;
-                        // Raw ADC channels return here with the effect still None, so they cannot
-                        // take an alarm either, but no message is shown.
-                        case eUsageType.eRaw:
                             return;
                     }
                 }
@@ -95,6 +91,80 @@ namespace Zenretia.Dashboarder
         private void mnuAlarmContext_Opening(object sender, CancelEventArgs e)
         {
             mnuDeleteAlarm.Enabled = (lstAlarms.SelectedObject != null);
+        }
+
+        /// <summary>
+        /// The page list's menu. A new page from it goes after the page right-clicked, or at the
+        /// end when the click was on the background.
+        /// </summary>
+        private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
+        {
+            System.Drawing.Point p = lstPages.PointToClient(Control.MousePosition);
+            ListViewItem item = lstPages.GetItemAt(p.X, p.Y);
+            contextClickIndex = (item != null) ? item.Index : lstPages.Items.Count - 1;
+            mnuDeletePage.Enabled = (lstPages.SelectedObject != null);
+        }
+
+        /// <summary>
+        /// Only custom channels can be deleted; the fixed channels are part of every device image.
+        /// </summary>
+        private void mnuChannelsContext_Opening(object sender, CancelEventArgs e)
+        {
+            mnuNewCustomChannel.Enabled = (project != null && FreeCustomChannelType() != eChannelType.Unassigned);
+            mnuDeleteChannel.Enabled = (lstChannels.SelectedObject is CustomCANDefinition);
+        }
+
+        private void newCustomChannelToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (project != null)
+            {
+                CustomCANDefinition def = NewCustomChannel();
+                if (def != null)
+                {
+                    lstChannels.SelectedObject = def;
+                    lstChannels.EnsureModelVisible(def);
+                }
+            }
+        }
+
+        private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            CustomCANDefinition def = lstChannels.SelectedObject as CustomCANDefinition;
+            if (project != null && def != null)
+            {
+                propChannel.SelectedObject = null;
+                project.RemoveChannel(def);
+            }
+        }
+
+        /// <summary>
+        /// The first of Custom1 to Custom10 that the project has no channel for, or Unassigned when
+        /// all are in use.
+        /// </summary>
+        private eChannelType FreeCustomChannelType()
+        {
+            for (eChannelType t = eChannelType.Custom1; t <= eChannelType.Custom10; t++)
+            {
+                if (project.Channels[t] == null)
+                    return t;
+            }
+            return eChannelType.Unassigned;
+        }
+
+        /// <summary>
+        /// Adds a custom CAN channel under the first free custom type, named as
+        /// CustomCANDefinition.FromBinary names one read from the dash. Null when none is free.
+        /// </summary>
+        private CustomCANDefinition NewCustomChannel()
+        {
+            eChannelType type = FreeCustomChannelType();
+            if (type == eChannelType.Unassigned)
+                return null;
+
+            string name = string.Format("Custom {0}", type - eChannelType.Custom1 + 1);
+            CustomCANDefinition def = new CustomCANDefinition() { ChannelType = type, Name = name, Label = name };
+            project.AddChannel(def);
+            return def;
         }
 
         private void deleteToolStripMenuItem_Click_1(object sender, EventArgs e)
@@ -128,7 +198,8 @@ namespace Zenretia.Dashboarder
         private void mnuEdit_DropDownOpening(object sender, EventArgs e)
         {
             delMenuItem.Enabled = (lstPages.SelectedObject != null);
-            mnuTopDeleteChannel.Enabled = (lstChannels.SelectedObject != null);
+            mnuTopNewCustomChannel.Enabled = (project != null && FreeCustomChannelType() != eChannelType.Unassigned);
+            mnuTopDeleteChannel.Enabled = (lstChannels.SelectedObject is CustomCANDefinition);
             mnuTopDeleteAlarm.Enabled = (lstAlarms.SelectedObject != null);
         }
 
@@ -219,16 +290,15 @@ namespace Zenretia.Dashboarder
                     lstAlarms.FinishCellEdit();
 
                     // The new file is opened only if the user does not cancel closing the current
-                    // project. The window is brought to the front either way.
-                    if (!CheckCloseCancel())
-                    {
-                        CloseProject();
-                        OpenProjectFile(fileToOpen);
-                    }
+                    // project (OpenProjectFile asks). The window is brought to the front either way.
+                    OpenProjectFile(fileToOpen);
                     
                     WindowsAPI.BringToFront(this);
                 }
             }
+            // Mono keeps an open key's values in memory; closing it lets the next tick read what
+            // another copy wrote.
+            key.Close();
         }
 
         private void mnuSerialPort_Click_1(object sender, EventArgs e)
@@ -298,11 +368,11 @@ namespace Zenretia.Dashboarder
         private void timReopen_Tick(object sender, EventArgs e)
         {
             timReopen.Stop();
-            Debug("Default port " + Settings.Default.SerialPort);
+            Debug("Default port " + Properties.Settings.Default.SerialPort);
             IList<CommPortName> ports = scanner.AvailablePortNames;
             foreach (CommPortName portName in ports)
             {
-                if (portName.PortName.Equals(Settings.Default.SerialPort))
+                if (portName.PortName.Equals(Properties.Settings.Default.SerialPort))
                 {
                     CommsManager.Port = portName.PortName;
                     break;

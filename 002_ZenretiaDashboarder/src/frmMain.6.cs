@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Utilities;
 using Zenretia.Config;
 using SerialComms;
-using Ini;
 
 namespace Zenretia.Dashboarder
 {

@@ -70,6 +70,8 @@ namespace Zenretia.Dashboarder {
 			// Saved bounds are restored only if both dimensions are positive. Zero means nothing
 			// was stored yet.
 			if (Settings.Default.DesignerWidth > 0 && Settings.Default.DesignerHeight > 0) {
+				// Without a manual start position the form is placed at the default location.
+				this.StartPosition = FormStartPosition.Manual;
 				this.Location = new Point(Settings.Default.DesignerLocX, Settings.Default.DesignerLocY);
 				this.Size = new Size(Settings.Default.DesignerWidth, Settings.Default.DesignerHeight);
 			}
@@ -89,12 +91,12 @@ namespace Zenretia.Dashboarder {
 			colAlarmCondition.AspectGetter = rowObject => {
 				ChannelDefinition c = rowObject as ChannelDefinition;
 				switch (c.AlarmTestType) {
-					case eTestType.EQUALS : return "=";
-					case eTestType.NOT_EQUAL_TO : return "<>";
-					case eTestType.LESS_THAN : return "<";
-					case eTestType.LESS_THAN_OR_EQUAL : return "<=";
-					case eTestType.GREATER_THAN : return ">";
-					case eTestType.GREATER_THAN_OR_EQUAL : return ">=";
+					case eTestType.EqualTo : return "=";
+					case eTestType.NotEqualTo : return "<>";
+					case eTestType.LessThan : return "<";
+					case eTestType.LessThanOrEqualTo : return "<=";
+					case eTestType.GreaterThan : return ">";
+					case eTestType.GreaterThanOrEqualTo : return ">=";
 				}
 				// Unknown test types fall back to showing the channel label and name.
 				return string.Format("{0} {1}", c.Label, c.Name);
@@ -144,16 +146,6 @@ namespace Zenretia.Dashboarder {
 			};
 			colChannelValue.AspectGetter = delegate(Object rowObject) {
 				ChannelDefinition c = rowObject as ChannelDefinition;
-				// Don't populate if we're using simple gear switches:
-				if (project.EngineSpeedType == eEngineSpeedType.SimpleGearSwitches && c.ChannelType == eChannelType.EngineSpeed) {
-					return "";
-				}
-				if (project.GearSensorType == eGearSensorType.SimpleGearSwitches && c.ChannelType == eChannelType.PG3) {
-					return "";
-				}
-				if (project.GroundSpeedType == eGroundSpeedType.SimpleSpeedSwitch && c.ChannelType == eChannelType.ENGINERPM) {
-					return "";
-				}
 				if (!c.Valid) {
 					return "---";
 				}
@@ -161,30 +153,12 @@ namespace Zenretia.Dashboarder {
 			};
 			colChannelRaw.AspectGetter = delegate(Object rowObject) {
 				ChannelDefinition c = rowObject as ChannelDefinition;
-				// Don't populate if we're using simple gear switches:
-				if ( project.EngineSpeedType == eEngineSpeedType.SimpleGearSwitches && c.ChannelType == eChannelType.EngineSpeed) {
-					return "";
-				}
-				if (project.GearSensorType == eGearSensorType.SimpleGearSwitches && c.ChannelType == eChannelType.PG3) {
-					return "";
-				}
-				if (project.GroundSpeedType == eGroundSpeedType.SimpleSpeedSwitch && c.ChannelType == eChannelType.ENGINERPM) {
-					return "";
-				}
 				if (!c.Valid) {
 					return "---";
 				}
 				if ((c is ADCDefinition) && !Settings.Default.ShowRawADC) {
 					ADCDefinition adc = c as ADCDefinition;
 					switch (adc.Usage) {
-						case eUsageType.REV_LIMIT_LAMP:
-						case eUsageType.INDICATOR_LAMP:
-						case eUsageType.ALARM_SOUNDER:
-						case eUsageType.HAL_SENSOR_CANBUS:
-						case eUsageType.CAN_BUTTON:
-							// These usages carry a state or count rather than a voltage, so the
-							// raw value is shown unscaled.
-							return Math.Round(c.Raw, 3).ToString();
 						default:
 							// Maps a 10-bit reading (0..1023) onto 0..5000 mV, rounds to whole
 							// millivolts, then shows volts to three places. Example: raw 512 gives
@@ -310,7 +284,7 @@ namespace Zenretia.Dashboarder {
 			if (project != null) {
 				int type = field.Channel;
 				int size = field.SizeInBytes;
-				if (type != 0) {
+				if (type != (int)eChannelType.Unassigned) {
 					UInt16 value = 0;
 					// A null result here means the type has no channel of its own. Those types are
 					// derived below, and any other type keeps value 0.
@@ -318,24 +292,14 @@ namespace Zenretia.Dashboarder {
 					if (cd != null) {
 						value = (UInt16)cd.Current;
 						switch (type) {
-							case (int)eChannelType.PagesCancelled:
-							case (int)eChannelType.DigitalSensor1:
-							case (int)eChannelType.DigitalSensor2:
-							case (int)eChannelType.DigitalSensor3:
-							case (int)eChannelType.AnalogueSensor:
+							case (int)eChannelType.ADC5:
+							case (int)eChannelType.ADC1:
+							case (int)eChannelType.ADC2:
+							case (int)eChannelType.ADC3:
+							case (int)eChannelType.ADC4:
 								eUsageType usage = (cd as ADCDefinition).Usage;
 								switch (usage) {
-									case eUsageType.HAL_SENSOR_MAGNET:
-										value = (UInt16)cd.Raw;
-										break;
-									case eUsageType.GEAR_SWITCH:
-										float max = cd.MaximumValue;
-										// A gear switch counts as on only when its current value
-										// equals the channel maximum exactly.
-										value = value == max ? field.OnValue : field.OffValue;
-										break;
-									case eUsageType.DIGITAL_WITH_PULLUP:
-									case eUsageType.DIGITAL_WITH_PULLDOWN:
+									case eUsageType.Digital:
 										value = cd.Raw != 0 ? field.OnValue : field.OffValue;
 										break;
 									default:
@@ -343,19 +307,19 @@ namespace Zenretia.Dashboarder {
 										break;
 								}
 								break;
-							case (int)eChannelType.BatteryVolts:
+							case (int)eChannelType.ADC6:
 								// Battery volts are sent in tenths. Example: 12.46 V rounds to
 								// 125.
 								value = (UInt16)Math.Round(cd.Current * 10d);
 								break;
-							case (int)eChannelType.PG3:
+							case (int)eChannelType.GearNumber:
 								value = (UInt16)project.GearSensorChannel.Current;
 								break;
 						}
 					}
 					else {
 						switch (type) {
-							case (int)eChannelType.LoggingActive:
+							case (int)CANTransmitFieldSpecial.Alarm:
 								int alarmCount = 0;
 								for (int i = 0; i < project.Channels.Count; ++i) {
 									// Counts channels whose Alarm is exactly zero. Negative means
@@ -367,8 +331,8 @@ namespace Zenretia.Dashboarder {
 								}
 								value = alarmCount > 0 ? field.OnValue : field.OffValue;
 								break;
-							case (int)eChannelType.RawADC1:
-								cd = project.Channels[eChannelType.DigitalSensor1];
+							case (int)CANTransmitFieldSpecial.GearSensorMV:
+								cd = project.Channels[eChannelType.ADC1];
 								if (size == 1) {
 									value = (UInt16)(cd.Raw * 50 / 1024);
 								}
@@ -380,7 +344,7 @@ namespace Zenretia.Dashboarder {
 									value = (UInt16)(cd.Raw * 5000 / 1024);
 								}
 								break;
-							case (int)eChannelType.OnOffToggleChecksum:
+							case (int)CANTransmitFieldSpecial.Constant:
 								value = field.OnValue;
 								break;
 						}
@@ -403,7 +367,7 @@ namespace Zenretia.Dashboarder {
 						// digits read in transmit order. Example: 0x1234 shows as 0x3412. The
 						// order comes from the template selected in the list, not from the field's
 						// own template.
-						if (template != null && template.ByteOrder == CANTransmitByteOrder.Little_Endian) {
+						if (template != null && template.ByteOrder == CANTransmitByteOrder.Intel) {
 							byte b1 = (byte)(value & 0xFF);
 							byte b2 = (byte)(value >> 8);
 							value = (UInt16)(b1 << 8 | b2);

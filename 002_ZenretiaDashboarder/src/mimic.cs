@@ -571,7 +571,7 @@ namespace Zenretia.Dashboarder
 
 		/// <summary>
 		/// Only the first dragged object is considered. Its slot comes from the sender's Tag; a
-		/// non-numeric or negative tag is ignored. ADC and USER channels are only accepted on text
+		/// non-numeric or negative tag is ignored. ADC and custom channels are only accepted on text
 		/// gauges, matching the drop effect chosen in DragOver.
 		/// </summary>
 		private void circularGauge2_DragDrop(object sender, DragEventArgs e)
@@ -596,8 +596,22 @@ namespace Zenretia.Dashboarder
 							{
 								switch (chan.ChannelType)
 								{
-									case eChannelType.ADC:
-									case eChannelType.USER:
+									case eChannelType.ADC1:
+									case eChannelType.ADC2:
+									case eChannelType.ADC3:
+									case eChannelType.ADC4:
+									case eChannelType.ADC5:
+									case eChannelType.ADC6:
+									case eChannelType.Custom1:
+									case eChannelType.Custom2:
+									case eChannelType.Custom3:
+									case eChannelType.Custom4:
+									case eChannelType.Custom5:
+									case eChannelType.Custom6:
+									case eChannelType.Custom7:
+									case eChannelType.Custom8:
+									case eChannelType.Custom9:
+									case eChannelType.Custom10:
 										{
 											if (sender is TextGauge)
 												ChannelModified(this, new MimicModifiedEventArgs(chan, tag));
@@ -635,8 +649,22 @@ namespace Zenretia.Dashboarder
 				{
 					switch (chan.ChannelType)
 					{
-						case eChannelType.ADC:
-						case eChannelType.USER:
+						case eChannelType.ADC1:
+						case eChannelType.ADC2:
+						case eChannelType.ADC3:
+						case eChannelType.ADC4:
+						case eChannelType.ADC5:
+						case eChannelType.ADC6:
+						case eChannelType.Custom1:
+						case eChannelType.Custom2:
+						case eChannelType.Custom3:
+						case eChannelType.Custom4:
+						case eChannelType.Custom5:
+						case eChannelType.Custom6:
+						case eChannelType.Custom7:
+						case eChannelType.Custom8:
+						case eChannelType.Custom9:
+						case eChannelType.Custom10:
 							{
 								if (sender is TextGauge)
 								{
@@ -736,19 +764,17 @@ namespace Zenretia.Dashboarder
 				{
 					switch (chan.ChannelType)
 					{
-						case eChannelType.GEAR:
-						// Gear channels set the digit caption and are remembered, so later CONFIG
-						// or PPM updates can colour the digit.
-						case eChannelType.BCGEAR:
+						// The gear channel sets the digit caption and is remembered, so later
+						// engine speed updates can colour the digit.
+						case eChannelType.GearNumber:
 							{
 								digit.Caption = GearTable.GetDigit(chan.Current, chan.DecimalPlaces);
 								gearChannel = chan;
 							}
 							break;
-						// CONFIG and PPM values are tested against the gear channel's colour
+						// Engine speed values are tested against the gear channel's colour
 						// limits. Nothing happens until a gear channel has been assigned.
-						case eChannelType.CONFIG:
-						case eChannelType.PPM:
+						case eChannelType.EngineSpeed:
 							{
 								if (gearChannel != null)
 								{
@@ -799,13 +825,13 @@ namespace Zenretia.Dashboarder
 
 						float value = chan.Current;
 
-						// With a PWM gear sensor, the gear-position ADC is shown as a voltage, not
+						// With an onboard ADC gear sensor, the gear-position ADC is shown as a voltage, not
 						// a gear. The raw count is scaled to 0-5 over 1023 steps, so a raw value
 						// of 512 shows as about 2.50. Threshold colours are dropped and the range
 						// is fixed at 0 to 5 to match.
-						if (project.GearSensorType == eGearSensorType.PWM)
+						if (project.GearSensorType == eGearSensorType.Onboard_ADC)
 						{
-							if (chan is ADCDefinition && (chan as ADCDefinition).Usage == eUsageType.GEARPOSITION)
+							if (chan is ADCDefinition && (chan as ADCDefinition).Usage == eUsageType.Gear_position)
 							{
 								value = chan.Raw * 5f / 1023f;
 								conds = null;
@@ -831,25 +857,25 @@ namespace Zenretia.Dashboarder
 		/// </summary>
 		public void UpdateChannel(Project project, ChannelDefinition chan, int index = -1)
 		{
-			eChannelType engChanType = eChannelType.UNKNOWN;
-			eChannelType gearChanType = eChannelType.UNKNOWN;
+			eChannelType engChanType = eChannelType.Unassigned;
+			eChannelType gearChanType = eChannelType.Unassigned;
 
 			//This function gets called for every channel update anywhere, so lets restrict processing to those channels when we know we're interested in updating
-			if (index < 0 && chan.ChannelType != eChannelType.UNKNOWN)
+			if (index < 0 && chan.ChannelType != eChannelType.Unassigned)
 			{
 				//We need to know which channels are assigned to the "standard" engine speed and gear position mimic elements:
 
 				//Engine speed...
 				switch (project.EngineSpeedType)
 				{
-					case eEngineSpeedType.Config:
+					case eEngineSpeedType.CAN:
 						{
-							engChanType = eChannelType.CONFIG;
+							engChanType = eChannelType.EngineSpeed;
 						}
 						break;
-					case eEngineSpeedType.PMM:
+					case eEngineSpeedType.Onboard_Tacho:
 						{
-							engChanType = project.Channels.FindUsage(eUsageType.ENGINESPEED);
+							engChanType = project.Channels.FindUsage(eUsageType.Tacho);
 						}
 						break;
 				}
@@ -857,15 +883,14 @@ namespace Zenretia.Dashboarder
 				//Gear position...
 				switch (project.GearSensorType)
 				{
-					case eGearSensorType.Digital:
-					case eGearSensorType.Pneumatic:
+					case eGearSensorType.CAN:
 						{
-							gearChanType = eChannelType.GEAR;
+							gearChanType = eChannelType.GearNumber;
 						}
 						break;
-					case eGearSensorType.PWM:
+					case eGearSensorType.Onboard_ADC:
 						{
-							gearChanType = project.Channels.FindUsage(eUsageType.GEARPOSITION);
+							gearChanType = project.Channels.FindUsage(eUsageType.Gear_position);
 						}
 						break;
 				}
@@ -906,11 +931,11 @@ namespace Zenretia.Dashboarder
 				{
 					float value = chan.Current;
 
-					if (project.GearSensorType == eGearSensorType.PWM)
+					if (project.GearSensorType == eGearSensorType.Onboard_ADC)
 					{
 						// The same 0-5 scaling as in AssignChannel, so values stay consistent with
 						// the 0-5 range set there.
-						if (chan is ADCDefinition && (chan as ADCDefinition).Usage == eUsageType.GEARPOSITION)
+						if (chan is ADCDefinition && (chan as ADCDefinition).Usage == eUsageType.Gear_position)
 						{
 							value = chan.Raw * 5f / 1023f;
 						}

@@ -100,7 +100,7 @@ namespace LansaTo
 
             int index = this.IndexFromPoint(e.Location);
 
-            if ((index != -1) && (!ListDisabled[this.SelectedIndex]))
+            if ((index != -1) && (!ListDisabled[index]))
             {
                 // Captured before any change, so the event reports the state prior to this click.
                 CheckState oldState = (ItemChecked[index] ? CheckState.Checked : CheckState.Unchecked);
@@ -109,14 +109,12 @@ namespace LansaTo
 
                 int checkBoxsize = 2;
 
-                if (Application.RenderWithVisualStyles)
                 {
                     CheckBoxState _checkBoxState = (ItemChecked[index] ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
 
 
                     Graphics g = this.CreateGraphics();
                     
-                    // Without visual styles the check box hit area stays 2 pixels square.
                     checkBoxsize = CheckBoxRenderer.GetGlyphSize(g, _checkBoxState).Width;
 
                     g.Dispose();

@@ -84,7 +84,8 @@ namespace LansaTo
 				{
 					if (value)
 					{
-						APane.GraphObjList.Add(verticalCrosshair);
+						if (verticalCrosshair != null)		// none before the mouse first crosses the chart
+							APane.GraphObjList.Add(verticalCrosshair);
 						foreach (LineObj line in horizontalCrosshairs.Values)
 						{
 							APane.GraphObjList.Add(line);
@@ -99,6 +100,7 @@ namespace LansaTo
 						}
 					}
 				}
+				crossHairs = value;
 			}
 		}
 
@@ -121,6 +123,7 @@ namespace LansaTo
 		protected int nextNearestIndex;
 
 		protected Point mousePoint;
+		protected Point mouseDownPoint;
 
 		protected LineObj verticalCrosshair;
 		protected Dictionary<eChannelDashViewType, LineObj> horizontalCrosshairs;
@@ -230,6 +233,7 @@ namespace LansaTo
             graphControl.MouseMove += new MouseEventHandler(graphControl_MouseMove);
 			graphControl.MouseUpEvent -= graphControl_MouseUpEvent;
 			graphControl.MouseUpEvent += new ZedGraphControl.ZedMouseEventHandler(this.graphControl_MouseUpEvent);
+			graphControl.MouseDownEvent += (zgc, e) => { mouseDownPoint = e.Location; return false; };
 			graphControl.KeyDown += new System.Windows.Forms.KeyEventHandler(this.graphControl_KeyDown);			
 			APane.XAxis.ScaleFormatEvent += new Axis.ScaleFormatHandler(XAxis_ScaleFormatEvent);
 			APane.XAxis.ScaleTitleEvent += new Axis.ScaleTitleEventHandler(XAxis_ScaleTitleEvent);
@@ -249,7 +253,7 @@ namespace LansaTo
 		{
 			// Keys act only while the chart or its scrollbar has focus. Handled keys are
 			// suppressed so the control does not process them as well.
-			if(graphControl.Focused || graphControl.HorizontalScrollbar.Focused)
+			if(graphControl.ContainsFocus)
 			{
 				switch(e.KeyCode)
 				{
@@ -705,8 +709,8 @@ namespace LansaTo
 			double x;
 			double y;
 
-			// If the zoom won't happen, then draw the cursor.
-			if (!graphControl.ZoomWillHappen(e))
+			// ZedGraph zooms only on a drag of more than 4 pixels each way; otherwise draw the cursor.
+			if (Math.Abs(e.X - mouseDownPoint.X) <= 4 || Math.Abs(e.Y - mouseDownPoint.Y) <= 4)
 			{
 				graphControl.GraphPane.ReverseTransform(e.Location, out x, out y);
 				RectangleF rect = new RectangleF((float)graphControl.GraphPane.XAxis.Scale.Min, (float)graphControl.GraphPane.YAxis.Scale.Min,
@@ -938,6 +942,14 @@ namespace LansaTo
 			RemoveCrossHairs();
 			mousePoint = e.Location;
 			DrawCrossHairs();
+			if (!crossHairs)
+			{
+				// Turned off, the crosshair still follows the mouse for the readout and a click,
+				// but is kept off the pane.
+				APane.GraphObjList.Remove(verticalCrosshair);
+				foreach (LineObj line in horizontalCrosshairs.Values)
+					APane.GraphObjList.Remove(line);
+			}
 			DoShowValue();
 			graphControl.Invalidate();
 		}
@@ -1256,7 +1268,7 @@ namespace LansaTo
             {
                 APane.YAxis.Scale.Min = 0;
             }
-            NewYAxis(zgc, label, (eChannelDashViewType)ChSettings.ItemNumber, ChSettings.Max, ChSettings.Min, GrphData);
+            NewYAxis(zgc, label, (eChannelDashViewType)ChSettings.ItemNumber, ChSettings.ScaleMax, ChSettings.ScaleMin, GrphData);
 
             APane.AxisChange();
             RefreshMarks();

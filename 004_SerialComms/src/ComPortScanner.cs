@@ -293,7 +293,19 @@ namespace SerialComms
                 ProcessHub(roothub);
             }
  
-            foreach (var p2 in PortEnumerator.Ports() )
+            List<PortInfo> ports;
+            try
+            {
+                ports = PortEnumerator.Ports();
+            }
+            catch (DllNotFoundException)
+            {
+                // No SetupAPI (not Windows): the ports the runtime lists, each named as its device.
+                ports = new List<PortInfo>();
+                foreach (string name in System.IO.Ports.SerialPort.GetPortNames())
+                    ports.Add(new PortInfo(name, name));
+            }
+            foreach (var p2 in ports)
             {
                 CommPortName a = new CommPortName(CommPortType.Rs232, p2.DevName, p2.FriendlyName, p2.DevName);
                 discoveredNames.Add(a);

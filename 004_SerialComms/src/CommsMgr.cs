@@ -50,6 +50,14 @@ namespace SerialComms
 
         protected static System.Timers.Timer timLink = new System.Timers.Timer(6000);
 
+        /// <summary>
+        /// Mono never raises SerialPort.DataReceived; there this timer polls BytesToRead every
+        /// 10 ms and feeds what waits through commsPort_DataReceived.
+        /// </summary>
+        protected static System.Timers.Timer timRead = new System.Timers.Timer(10);
+
+        protected static readonly bool pollReceive = Type.GetType("Mono.Runtime") != null;
+
         protected static int sendAttempts = 0;
 
         protected static SerialPort commsPort;
@@ -211,7 +219,9 @@ namespace SerialComms
                 sendAttempts++;
                 Send(OutstandingMessage);
             }
-            timSend.Start();
+            // Byte mode may have begun while this tick ran.
+            if (!InByteMode)
+                timSend.Start();
         }
 
         /// <summary>
@@ -230,6 +240,27 @@ namespace SerialComms
                     ReceivedByte(null, new SerialByteEventArgs(read[i]));
                 }
                 encDec.AddChar(read[i]);
+            }
+        }
+
+        /// <summary>
+        /// Stopped while it reads, so a slow Received handler cannot overlap the next poll; a port
+        /// closed meanwhile ends the polling.
+        /// </summary>
+        static void TimReadElapsed(object sender, ElapsedEventArgs e)
+        {
+            timRead.Stop();
+            try
+            {
+                if (commsPort == null || !commsPort.IsOpen)
+                    return;
+                if (commsPort.BytesToRead > 0)
+                    commsPort_DataReceived(commsPort, null);
+                timRead.Start();
+            }
+            catch (Exception ex)
+            {
+                OnDebug(ex.Message);
             }
         }
 
@@ -256,9 +287,10 @@ namespace SerialComms
                         Send(QueuedMessages[0]);
                         QueuedMessages.RemoveAt(0);
                     }
-                    else
+                    else if (!InByteMode)
                     {
                         // Only restarted here when idle; Send restarts it itself after writing.
+                        // In byte mode a reply still on its way must not resume the polling.
                         timSend.Start();
                     }
                 }
@@ -354,6 +386,7 @@ namespace SerialComms
             {
                 OnDebug("commsPort != null");
                 commsPort.DataReceived -= new SerialDataReceivedEventHandler(commsPort_DataReceived);
+                timRead.Stop();
                 if (commsPort.IsOpen)
                 {
                     OnDebug("Close it");
@@ -396,6 +429,9 @@ namespace SerialComms
                 timLink.Stop();
                 timLink.Elapsed -= TimLinkElapsed;
 
+                timRead.Stop();
+                timRead.Elapsed -= TimReadElapsed;
+
                 SerialEncDec.Message -= encDec_Message;
 
                 if (commsPort != null)
@@ -436,6 +472,12 @@ namespace SerialComms
 
                     timLink.Elapsed += TimLinkElapsed;
                     timLink.Start();
+
+                    if (pollReceive)
+                    {
+                        timRead.Elapsed += TimReadElapsed;
+                        timRead.Start();
+                    }
                 }
                 catch (Exception e)
                 {

@@ -287,6 +287,10 @@ namespace SerialComms
                     rec = new GetStatsMessage();
                     rec.Decode(rxPacket);
                     break;
+                case TEcuMessageType.ResetStats:
+                    rec = new ResetStatsMessage();
+                    rec.Decode(rxPacket);
+                    break;
                 case TEcuMessageType.Reset:
                 case TEcuMessageType.ResetLog:
                     // These replies carry no payload, so only the type is kept and Decode is not

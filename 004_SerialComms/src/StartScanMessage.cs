@@ -23,14 +23,14 @@ namespace SerialComms
             readIntArray(Available, 4);
         }
         /// <summary>
-        /// Bit for item c counts from the top of word c / 32. c = 1 tests bit 31. c a multiple of
-        /// 32 shifts by 32, and C# masks uint shifts to 5 bits, so this tests bit 0.
+        /// Word n holds PIDs 32n+1 to 32n+32, the first from its top bit: c = 1 tests bit 31 of
+        /// word 0, c = 32 bit 0 of word 0, c = 128 bit 0 of word 3.
         /// </summary>
         public bool IsAvailable(int c)
         {
-            int n = c / 32;
-            int ofs = c % 32;
-            ofs = 32 - ofs;
+            int n = (c - 1) / 32;
+            int ofs = (c - 1) % 32;
+            ofs = 31 - ofs;
 
             return (Available[n] & (((uint)1) << ofs)) != 0;
         }
