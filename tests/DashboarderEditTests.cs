@@ -200,12 +200,20 @@ namespace Tests
                 Call(f, "newCustomChannelToolStripMenuItem_Click", null, EventArgs.Empty);
                 CustomCANDefinition custom = Assert.IsType<CustomCANDefinition>(channels.SelectedObject);
                 Assert.Same(custom, p.Channels[eChannelType.Custom1]);
+                Page page = AddPage(f, 8);
+                p.AssignChannel(page, 0, custom.ChannelType);
+                p.Aux2.Channel1 = custom.ChannelType;
+                p.TxTemplates[0].Fields[0].Channel = (byte)custom.ChannelType;
 
                 Call(f, "mnuChannelsContext_Opening", null, new CancelEventArgs());
                 Assert.True(delete.Enabled);
                 Call(f, "deleteToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Null(p.Channels[eChannelType.Custom1]);
                 Assert.DoesNotContain(custom, channels.Objects.Cast<object>());
+                // Nothing points at it any more, so a new Custom1 isn't shown in its place.
+                Assert.Equal(eChannelType.Unassigned, page.Channels[0]);
+                Assert.Equal(eChannelType.Unassigned, p.Aux2.Channel1);
+                Assert.Equal((byte)eChannelType.Unassigned, p.TxTemplates[0].Fields[0].Channel);
             }
         }
 

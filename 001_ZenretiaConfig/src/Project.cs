@@ -275,7 +275,8 @@ namespace Zenretia.Config
 
 		public void AddGear(GearTableItem def)
 		{
-			if (!this.GearTable.Contains(def))
+			// The same item is not added twice; an equal new item (e.g. a second default) is.
+			if (!System.Linq.Enumerable.Any(this.GearTable, g => object.ReferenceEquals(g, def)))
 			{
 				this.GearTable.Add(def);
 				this.DoGearModified(new GearModifiedEventArgs(def, GearModifiedEventType.Added));
@@ -832,10 +833,26 @@ namespace Zenretia.Config
 			{
 				this.channels.Remove(def);
 
-				// Aux 1 outputs that pointed at the removed channel are reset to Unassigned.
+				// Everything that pointed at the removed channel is reset to Unassigned, so a channel
+				// added later under the same type is not picked up in its place.
 				if (this.Aux1.Channel1 == def.ChannelType) this.Aux1.Channel1 = eChannelType.Unassigned;
 				if (this.Aux1.Channel2 == def.ChannelType) this.Aux1.Channel2 = eChannelType.Unassigned;
-
+				if (this.Aux2.Channel1 == def.ChannelType) this.Aux2.Channel1 = eChannelType.Unassigned;
+				if (this.Aux2.Channel2 == def.ChannelType) this.Aux2.Channel2 = eChannelType.Unassigned;
+				if (this.AutoPageJump.Channel1 == def.ChannelType) this.AutoPageJump.Channel1 = eChannelType.Unassigned;
+				if (this.AutoPageJump.Channel2 == def.ChannelType) this.AutoPageJump.Channel2 = eChannelType.Unassigned;
+				if (this.GearCalcTest.Channel == def.ChannelType) this.GearCalcTest.Channel = eChannelType.Unassigned;
+				foreach (Page page in this.pages)
+					for (int i = 0; i < page.Channels.Length; i++)
+						if (page.Channels[i] == def.ChannelType) page.Channels[i] = eChannelType.Unassigned;
+				// A transmit field left without a channel goes back to one byte, as the editor does.
+				foreach (CANTransmitTemplate template in this.txTemplates)
+					foreach (CANTransmitField field in template.Fields)
+						if (field.Channel == (byte)def.ChannelType)
+						{
+							field.Channel = (byte)eChannelType.Unassigned;
+							field.Size = CANDefinitionSize.Byte;
+						}
 
 				// Detaches any handlers still bound to the removed channel's DataChanged event.
 				ClearEventInvocations(def, @"DataChanged");

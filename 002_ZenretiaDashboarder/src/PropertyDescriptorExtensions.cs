@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 
 namespace OrderedPropertyGrid
@@ -6,16 +8,16 @@ namespace OrderedPropertyGrid
 	public static class PropertyDescriptorExtensions
 	{
 		/// <summary>
-		/// Sets the Browsable value that the property grid reads from the descriptor's attribute.
-		/// The attribute keeps it in a private field: "browsable" in .NET, the property's backing
-		/// field in Mono.
+		/// Sets the Browsable value that the property grid reads from the descriptor. A property
+		/// with no [Browsable] of its own shares the one default attribute with every other, so the
+		/// descriptor is given an attribute of its own; TypeDescriptor keeps the descriptor, so the
+		/// value holds for the next grid that shows the type.
 		/// </summary>
 		public static void SetBrowseableAttribute(this PropertyDescriptor descriptor, bool browsable)
 		{
-			BrowsableAttribute attribute = (BrowsableAttribute)descriptor.Attributes[typeof(BrowsableAttribute)];
-			FieldInfo field = typeof(BrowsableAttribute).GetField("browsable", BindingFlags.NonPublic | BindingFlags.Instance)
-				?? typeof(BrowsableAttribute).GetField("<Browsable>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance);
-			field.SetValue(attribute, browsable);
+			PropertyInfo array = typeof(MemberDescriptor).GetProperty("AttributeArray", BindingFlags.NonPublic | BindingFlags.Instance);
+			Attribute[] attributes = (Attribute[])array.GetValue(descriptor, null);
+			array.SetValue(descriptor, attributes.Where(a => !(a is BrowsableAttribute)).Concat(new Attribute[] { new BrowsableAttribute(browsable) }).ToArray(), null);
 		}
 	}
 }
