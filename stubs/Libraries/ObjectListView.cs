@@ -652,6 +652,9 @@ namespace BrightIdeasSoftware
         private OLVListItem CellAt(Point p, out int column)
         {
             column = -1;
+            // HitTest refuses a point outside the list, where the mouse goes during a drag.
+            if (!ClientRectangle.Contains(p))
+                return null;
             ListViewHitTestInfo hit = HitTest(p);
             OLVListItem item = hit.Item as OLVListItem;
             if (item == null)
