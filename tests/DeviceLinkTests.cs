@@ -297,5 +297,63 @@ namespace Tests
                 Assert.True(Pump(() => dash.Logged(request)));
             }
         }
+
+        [Fact]
+        public void SplashPickedAndPreviewedIsSentWholeThenDashResets()
+        {
+            string picture = Path.Combine(state, "splash.png");
+            using (Bitmap b = new Bitmap(40, 30))
+            {
+                using (Graphics g = Graphics.FromImage(b))
+                {
+                    g.Clear(Color.Navy);
+                    g.FillEllipse(Brushes.Orange, 5, 5, 20, 15);
+                }
+                b.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            }
+            using (StandIn dash = Connect())
+            {
+                // Mono's file dialog is answered through its own name box and Open button, the
+                // preview with OK once it has encoded the picture. A guard of its own cancels
+                // whatever is left open after 30 s (a tick's own dialog holds back its timer).
+                OpenFileDialog open = Field<OpenFileDialog>("dlgOpenImage");
+                Func<string, object> inner = name => typeof(FileDialog).GetField(name, Any).GetValue(open);
+                Form openForm = (Form)typeof(CommonDialog).GetField("form", Any).GetValue(open);
+                byte[] encoded = null;
+                using (System.Windows.Forms.Timer picker = new System.Windows.Forms.Timer { Interval = 100 })
+                using (System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 30000 })
+                {
+                    picker.Tick += (s, e) =>
+                    {
+                        Splash preview = Application.OpenForms.OfType<Splash>().FirstOrDefault(f => f.Visible);
+                        if (openForm.Visible)
+                        {
+                            ((ComboBox)inner("fileNameComboBox")).Text = picture;
+                            ((Button)inner("openSaveButton")).PerformClick();
+                        }
+                        else if (preview != null && preview.Stream != null)
+                        {
+                            encoded = preview.Stream.ToArray();
+                            preview.DialogResult = DialogResult.OK;
+                        }
+                    };
+                    guard.Tick += (s, e) =>
+                    {
+                        picker.Stop();
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f != openForm).ToList())
+                            f.DialogResult = DialogResult.Cancel;
+                        if (openForm.Visible)
+                            ((Button)inner("cancelButton")).PerformClick();
+                    };
+                    picker.Start();
+                    guard.Start();
+                    Call("sendSplashScreenToDashboardToolStripMenuItem_Click");
+                }
+                Assert.NotNull(encoded);
+                Assert.Equal(new byte[] { 40, 0, 30, 0 }, encoded.Take(4));
+                Assert.True(Pump(() => dash.Logged("Reset")), "no Reset after the splash");
+                Assert.Equal(encoded, File.ReadAllBytes(Path.Combine(state, "splash")));
+            }
+        }
     }
 }
