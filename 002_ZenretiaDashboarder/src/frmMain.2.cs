@@ -452,22 +452,29 @@ namespace Zenretia.Dashboarder
 
                 CloseProject();
                 project = loaded;
-
-                DrawMimic();
-                tabMain_SelectedIndexChanged(null, null);
-                project.ChannelModified += new Project.ChannelModifiedEventHandler(project_ChannelModified);
+                ShowProject();
                 AddToRecentFiles(project.PathName);
-                project.Channels.Start();
-                foreach (ChannelDefinition def in project.Channels)
-                    def.DataChanged += new EventHandler(def_DataChanged);
-
-                lstPages.SetObjects(project.Pages);
-                if (project.Pages.Count > 0)
-                    lstPages.SelectedObject = project.Pages[0];
-
-                lstChannels.SetObjects(project.Channels);
-                lstTemplates.SetObjects(project.TxTemplates);
             }
+        }
+
+        /// <summary>
+        /// Shows a newly opened or received project in the window and follows its channels.
+        /// </summary>
+        private void ShowProject()
+        {
+            DrawMimic();
+            tabMain_SelectedIndexChanged(null, null);
+            project.ChannelModified += new Project.ChannelModifiedEventHandler(project_ChannelModified);
+            project.Channels.Start();
+            foreach (ChannelDefinition def in project.Channels)
+                def.DataChanged += new EventHandler(def_DataChanged);
+
+            lstPages.SetObjects(project.Pages);
+            if (project.Pages.Count > 0)
+                lstPages.SelectedObject = project.Pages[0];
+
+            lstChannels.SetObjects(project.Channels);
+            lstTemplates.SetObjects(project.TxTemplates);
         }
 
         private void AddToRecentFiles(string newPath)

@@ -189,26 +189,6 @@ namespace Zenretia.Dashboarder
             ShowProject();
         }
 
-        /// <summary>
-        /// As OpenProjectFile does after loading; a received project has no file yet.
-        /// </summary>
-        private void ShowProject()
-        {
-            DrawMimic();
-            tabMain_SelectedIndexChanged(null, null);
-            project.ChannelModified += new Project.ChannelModifiedEventHandler(project_ChannelModified);
-            project.Channels.Start();
-            foreach (ChannelDefinition def in project.Channels)
-                def.DataChanged += new EventHandler(def_DataChanged);
-
-            lstPages.SetObjects(project.Pages);
-            if (project.Pages.Count > 0)
-                lstPages.SelectedObject = project.Pages[0];
-
-            lstChannels.SetObjects(project.Channels);
-            lstTemplates.SetObjects(project.TxTemplates);
-        }
-
         #endregion
     }
 }
