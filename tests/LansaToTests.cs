@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using LansaTo;
 using Xunit;
@@ -44,7 +45,7 @@ namespace Tests
 
         /// <summary>
         /// A log of two segments (laps), 100 samples 50 ms apart each; channel 0 rises by 1 per
-        /// sample, the gear goes 1,2,3 every 30 samples.
+        /// sample, channel 1 falls by 0.1, the gear goes 1,2,3 every 30 samples.
         /// </summary>
         string WriteLog(string name, bool good = true)
         {
@@ -55,7 +56,7 @@ namespace Tests
                 for (int k = 0; k < 100; k++)
                 {
                     uint logged = (k == 0 && lap == 1) ? 0x80000003u : 3u;
-                    string values = string.Join(",", Enumerable.Range(0, 32).Select(i => (i == 0 ? k : i).ToString()));
+                    string values = string.Join(",", Enumerable.Range(0, 32).Select(i => (i == 0 ? k : i == 1 ? -k / 10.0 : i).ToString(System.Globalization.CultureInfo.InvariantCulture)));
                     sb.AppendFormat("1000,{0},7,{1},{2},{3}\r\n", lap * 20000 + k * 50, logged, 1 + k / 30, good ? values : "x");
                 }
             string path = Path.Combine(dir, name);
@@ -94,6 +95,9 @@ namespace Tests
             ClickTick(0);
             Assert.Equal(new List<int> { 0, 0 }, CurveChannels);      // one curve per lap
             Assert.Equal(1.0, Pane.CurveList[0].Points[99].Y, 6);     // 0..99 drawn on its own 0..1 scale
+            GraphData data = (GraphData)Get(form, "data");
+            Assert.Equal(200, data.InputData.Count);                 // no line dropped for its minus signs
+            Assert.Equal(-9.9, data.MinDataValues[1], 6);
 
             ClickTick(0);
             Assert.Empty(Pane.CurveList);
@@ -119,15 +123,23 @@ namespace Tests
         {
             WriteLog("other.gdv");
             Show(null);
-            object picker = Get(form, "picker");
-            picker.GetType().GetProperty("InitialDirectory").SetValue(picker, dir);
 
             string previewCar = null;
+            int ticks = 0;
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += delegate
             {
                 Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Open Dashview Data File");
                 if (dialog == null)
+                    return;
+                TextBox folder = dialog.Controls.OfType<Panel>().SelectMany(p => p.Controls.OfType<TextBox>()).Single(t => t.Dock == DockStyle.Fill);
+                if (ticks++ == 0)
+                {
+                    folder.Text = dir;                                // a typed folder, shown on Enter
+                    folder.Focus();
+                    System.Diagnostics.Process.Start("xdotool", "key Return").WaitForExit();
+                }
+                if (!dialog.Controls.OfType<ListBox>().Single().Items.Contains("other.gdv") && ticks < 10)
                     return;
                 timer.Stop();
                 try
@@ -150,44 +162,86 @@ namespace Tests
             Assert.Contains("other.gdv", form.Text);
         }
 
+        /// <summary>
+        /// Runs the steps in the form's own message loop, which hands keys to the focused control
+        /// as the program's does (Application.DoEvents skips that), then closes the form.
+        /// </summary>
+        void InFormLoop(Func<Task> steps)
+        {
+            Exception failure = null;
+            Timer start = new Timer { Interval = 1 };
+            start.Tick += async delegate
+            {
+                start.Stop();
+                try { await steps(); }
+                catch (Exception e) { failure = e; }
+                form.Close();
+            };
+            start.Start();
+            Application.Run(form);
+            if (failure != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+
+        /// <summary>A key pressed on the X server's keyboard, as a user presses it.</summary>
+        static async Task Press(string key)
+        {
+            System.Diagnostics.Process.Start("xdotool", "key " + key).WaitForExit();
+            await Task.Delay(300);
+        }
+
         [Fact]
-        public void KeysZoomPanAndShiftJump_DragZooms_ClickSetsMarker()
+        public void DragZooms_ClickSetsMarker_KeysMoveMarkerZoomPanAndShiftJump()
         {
             Show(WriteLog("run.gdv"));
             ClickTick(0);
             ZedGraphControl zgc = (ZedGraphControl)Get(form, "zedGraph");
             GraphDrawer drawer = (GraphDrawer)Get(form, "drawer");
             System.Windows.Forms.Label gear = (System.Windows.Forms.Label)Get(Get(form, "gear"), "GearName");
-            zgc.Focus();
-            Application.DoEvents();
             double max = ((GraphData)Get(form, "data")).MaxTime, xmin, xmax;
-            Func<Keys, double> key = k => { drawer.HandleKey(new KeyEventArgs(k)); return drawer.VisibleRange(out xmin, out xmax); };
             double full = drawer.VisibleRange(out xmin, out xmax);
-
-            key(Keys.U);                                              // to the first upshift
-            Assert.Equal("2", gear.Text);
-            key(Keys.D);                                              // on to the next downshift, the second lap's start
-            Assert.Equal("1", gear.Text);
-            Assert.True(key(Keys.Up) < full);                         // zoom in
-            key(Keys.Home | Keys.Shift);
-            Assert.Equal(0, xmin, 3);
-            key(Keys.Next);                                           // a page right
-            Assert.True(xmin > 0);
-            key(Keys.End | Keys.Shift);
-            Assert.Equal(max, xmax, 3);
-            Call(form, "zoomOutAllToolStripMenuItem_Click", form, EventArgs.Empty);
-            Assert.Equal(full, drawer.VisibleRange(out xmin, out xmax), 3);
 
             System.Drawing.PointF c = zgc.GraphPane.Chart.Rect.Location + new System.Drawing.SizeF(100, 100);
             Action<string, int> mouse = (what, dx) => Call(zgc, "OnMouse" + what,
                 new MouseEventArgs(MouseButtons.Left, 1, (int)c.X + dx, (int)c.Y + dx, 0));
-            drawer.RemoveMarks();
             mouse("Move", 0); mouse("Down", 0); mouse("Up", 0);       // a click sets the marker
             Assert.NotNull(Get(drawer, "verticalMarker"));
             drawer.RemoveMarks();
             mouse("Down", 0); mouse("Move", 100); mouse("Up", 100);   // a drag zooms, and sets no marker
             Assert.Null(Get(drawer, "verticalMarker"));
             Assert.True(drawer.VisibleRange(out xmin, out xmax) < full / 2);
+            List<TextObj> laps = Pane.GraphObjList.OfType<TextObj>().ToList();     // relabelled for the visible part
+            Assert.NotEmpty(laps);
+            Assert.All(laps, t => Assert.InRange(t.Location.X, xmin, xmax));
+            Call(form, "zoomOutAllToolStripMenuItem_Click", form, EventArgs.Empty);
+            Assert.Equal(full, drawer.VisibleRange(out xmin, out xmax), 3);
+
+            Func<double> marker = () => ((LineObj)Get(drawer, "verticalMarker")).Location.X;
+            InFormLoop(async () =>
+            {
+                zgc.Focus();
+                await Press("u");                                       // to the first upshift
+                Assert.Equal("2", gear.Text);
+                await Press("d");                                       // on to the next downshift, the second lap's start
+                Assert.Equal("1", gear.Text);
+                double at = marker();
+                await Press("Right");
+                Assert.Equal(at + full * 0.005, marker(), 3);
+                await Press("Up");                                      // zoom in
+                Assert.True(drawer.VisibleRange(out xmin, out xmax) < full);
+                await Press("shift+Home");
+                drawer.VisibleRange(out xmin, out xmax);
+                Assert.Equal(0, xmin, 3);
+                await Press("Next");                                    // a page right
+                double left = -drawer.VisibleRange(out xmin, out xmax) * 0.05 + xmin;
+                await Press("shift+Left");                              // pan by a twentieth
+                drawer.VisibleRange(out xmin, out xmax);
+                Assert.Equal(left, xmin, 3);
+                await Press("shift+End");
+                drawer.VisibleRange(out xmin, out xmax);
+                Assert.Equal(max, xmax, 3);
+                Assert.True(zgc.Focused);
+            });
         }
 
         [Fact]
@@ -201,10 +255,16 @@ namespace Tests
 
             max.Value = 198;
             Assert.Equal(0.5, Pane.CurveList[0].Points[99].Y, 6);
+            GraphDrawer drawer = (GraphDrawer)Get(form, "drawer");
+            Func<double> tick = () => ((Dictionary<eChannelDashViewType, LineObj>)Get(drawer, "horizontalMarkers")).Values.Single().Location.Y;
+            drawer.PanShift(1);                                       // the marker on the upshift's sample, 30
+            Assert.Equal(30 / 198.0, tick(), 6);
+
             CheckBox stepped = (CheckBox)Get(props, "Stepped_checkBox");
             stepped.Checked = true;
             Call(props, "Stepped_checkBox_Click", stepped, EventArgs.Empty);
             Assert.Equal(1 + 2 * 99, Pane.CurveList[0].NPts);         // a step (two points) per new value
+            Assert.Equal(30 / 198.0, tick(), 6);                      // its tick on the stepped curve too
         }
 
         [Fact]

@@ -56,8 +56,8 @@ namespace LansaTo
     //report false instead of throwing an exception on a parse failure
     private static bool forgivingDoubleTryParse( string str, out double data )
     {
-      //replace anything that's not a digit with the decimal separator
-      string str2 = Regex.Replace( str, @"[^0-9]", nfi.NumberDecimalSeparator );
+      //replace anything that's not a digit or a minus sign with the decimal separator
+      string str2 = Regex.Replace( str, @"[^0-9\-]", nfi.NumberDecimalSeparator );
       return double.TryParse( str2, NumberStyles.Number, nfi, out data );
     }
     #endregion

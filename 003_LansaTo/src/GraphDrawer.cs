@@ -849,17 +849,17 @@ namespace LansaTo
 						data = 0;
 						if (ChannelSettingsList.ChPropsList[tag.Channel].ShowAsStepped)
 						{
-							// Stepped channels show the raw logged value at the nearest sample
-							// with no interpolation. That raw value is not scaled to 0..1 like the
-							// curve points.
-							data = graphData.InputData[nearestIndex].Value[(eChannelDashViewType)tag.Channel];
+							// Stepped channels show the logged value at the nearest sample with no
+							// interpolation, scaled to 0..1 like the curve points.
+							ChannelSettings cs = ChannelSettingsList.ChPropsList[tag.Channel];
+							data = (graphData.InputData[nearestIndex].Value[(eChannelDashViewType)tag.Channel] - cs.ScaleMin) / (cs.ScaleMax - cs.ScaleMin);
 						}
 						else
 						{
 							// Linear interpolation between the nearest sample and its neighbour.
 							// Example: points (100, 0.2) and (200, 0.6) with xpos 150 give 0.4 /
-							// 100 * 50 + 0.2 = 0.4. When both indices are equal, dx is zero and
-							// the result is not a finite number.
+							// 100 * 50 + 0.2 = 0.4. When both indices are equal (an exact hit or
+							// either end), dx is zero and that sample's value is taken.
 							double x0 = curve.Points[nearestIndex - tag.IndexOffset].X,
 							x1 = curve.Points[nextNearestIndex - tag.IndexOffset].X,
 							y0 = curve.Points[nearestIndex - tag.IndexOffset].Y,
@@ -868,7 +868,7 @@ namespace LansaTo
 							dy = y0 - y1,
 							deltax = xpos - curve.Points[nextNearestIndex - tag.IndexOffset].X;
 
-							data = dy / dx * deltax + curve.Points[nextNearestIndex - tag.IndexOffset].Y;
+							data = (nearestIndex == nextNearestIndex) ? y0 : dy / dx * deltax + curve.Points[nextNearestIndex - tag.IndexOffset].Y;
 						}
 
 						// The horizontal tick is 20 pixels wide, ±10 px around xpos. It is

@@ -100,6 +100,7 @@ namespace LansaTo
             btnUp.Click += delegate { ShowFolder(Path.GetDirectoryName(folder) ?? folder); };
             txtFolder.Dock = DockStyle.Fill;
             txtFolder.KeyDown += txtFolder_KeyDown;
+            txtFolder.PreviewKeyDown += (s, e) => e.IsInputKey |= (e.KeyCode == Keys.Enter);    // not the Open button's
             top.Dock = DockStyle.Top;
             top.Height = 26;
             top.Controls.Add(txtFolder);

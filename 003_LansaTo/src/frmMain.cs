@@ -33,9 +33,12 @@ namespace LansaTo
             drawer = new GraphDrawer();
             drawer.SetUpGraph(zedGraph);
             drawer.OnShowValue += drawer_OnShowValue;
+            drawer.Zoomed += (s, e) => drawer.DrawLapLabels();
             zedGraph.MouseDownEvent += zedGraph_MouseDownEvent;
             zedGraph.MouseMoveEvent += zedGraph_MouseMoveEvent;
             zedGraph.MouseUpEvent += zedGraph_MouseUpEvent;
+            // The arrow keys are the chart's (GraphDrawer.HandleKey), not the form's to move the focus.
+            zedGraph.PreviewKeyDown += (s, e) => e.IsInputKey |= (e.KeyCode >= Keys.Left && e.KeyCode <= Keys.Down);
             yvalues = new Yvalues();
 
             picker = new DataFilePicker();
