@@ -596,22 +596,8 @@ namespace Zenretia.Dashboarder
 							{
 								switch (chan.ChannelType)
 								{
-									case eChannelType.ADC1:
-									case eChannelType.ADC2:
-									case eChannelType.ADC3:
-									case eChannelType.ADC4:
-									case eChannelType.ADC5:
-									case eChannelType.ADC6:
-									case eChannelType.Custom1:
-									case eChannelType.Custom2:
-									case eChannelType.Custom3:
-									case eChannelType.Custom4:
-									case eChannelType.Custom5:
-									case eChannelType.Custom6:
-									case eChannelType.Custom7:
-									case eChannelType.Custom8:
-									case eChannelType.Custom9:
-									case eChannelType.Custom10:
+									// Custom1 up to ADC6 are contiguous in eChannelType.
+									case eChannelType ct when ct >= eChannelType.Custom1 && ct <= eChannelType.ADC6:
 										{
 											if (sender is TextGauge)
 												ChannelModified(this, new MimicModifiedEventArgs(chan, tag));
@@ -649,22 +635,8 @@ namespace Zenretia.Dashboarder
 				{
 					switch (chan.ChannelType)
 					{
-						case eChannelType.ADC1:
-						case eChannelType.ADC2:
-						case eChannelType.ADC3:
-						case eChannelType.ADC4:
-						case eChannelType.ADC5:
-						case eChannelType.ADC6:
-						case eChannelType.Custom1:
-						case eChannelType.Custom2:
-						case eChannelType.Custom3:
-						case eChannelType.Custom4:
-						case eChannelType.Custom5:
-						case eChannelType.Custom6:
-						case eChannelType.Custom7:
-						case eChannelType.Custom8:
-						case eChannelType.Custom9:
-						case eChannelType.Custom10:
+						// Custom1 up to ADC6 are contiguous in eChannelType.
+						case eChannelType ct when ct >= eChannelType.Custom1 && ct <= eChannelType.ADC6:
 							{
 								if (sender is TextGauge)
 								{
