@@ -45,7 +45,8 @@ namespace Tests
 
         /// <summary>
         /// A log of two segments (laps), 100 samples 50 ms apart each; channel 0 rises by 1 per
-        /// sample, channel 1 falls by 0.1, the gear goes 1,2,3 every 30 samples.
+        /// sample, channel 1 falls by 0.1, channel 2 is 100 for 50 samples and then 1, the gear
+        /// goes 1,2,3 every 30 samples.
         /// </summary>
         string WriteLog(string name, bool good = true)
         {
@@ -56,7 +57,7 @@ namespace Tests
                 for (int k = 0; k < 100; k++)
                 {
                     uint logged = (k == 0 && lap == 1) ? 0x80000003u : 3u;
-                    string values = string.Join(",", Enumerable.Range(0, 32).Select(i => (i == 0 ? k : i == 1 ? -k / 10.0 : i).ToString(System.Globalization.CultureInfo.InvariantCulture)));
+                    string values = string.Join(",", Enumerable.Range(0, 32).Select(i => (i == 0 ? k : i == 1 ? -k / 10.0 : i == 2 ? (k < 50 ? 100 : 1) : i).ToString(System.Globalization.CultureInfo.InvariantCulture)));
                     sb.AppendFormat("1000,{0},7,{1},{2},{3}\r\n", lap * 20000 + k * 50, logged, 1 + k / 30, good ? values : "x");
                 }
             string path = Path.Combine(dir, name);
@@ -265,6 +266,13 @@ namespace Tests
             Call(props, "Stepped_checkBox_Click", stepped, EventArgs.Empty);
             Assert.Equal(1 + 2 * 99, Pane.CurveList[0].NPts);         // a step (two points) per new value
             Assert.Equal(30 / 198.0, tick(), 6);                      // its tick on the stepped curve too
+
+            ClickTick(2);                                             // 100, then 1: the raw 1 is no repeat of the level 1.0
+            stepped.Checked = true;
+            Call(props, "Stepped_checkBox_Click", stepped, EventArgs.Empty);
+            CurveItem lap = Pane.CurveList.First(c => ((CurveTag)c.Tag).Channel == 2);
+            Assert.Equal(new[] { 0, 2500, 2500.0 }, Enumerable.Range(0, lap.NPts).Select(i => lap.Points[i].X));
+            Assert.Equal(new[] { 1, 1, 0.0 }, Enumerable.Range(0, lap.NPts).Select(i => lap.Points[i].Y));
         }
 
         [Fact]
@@ -288,6 +296,7 @@ namespace Tests
         {
             Show(WriteLog("run.gdv"));
             ClickTick(0);
+            ClickTick(1);
             ZedGraphControl zgc = (ZedGraphControl)Get(form, "zedGraph");
             ListView values = (ListView)Get(form, "lstValues");
             ToolStripMenuItem crossHairs = (ToolStripMenuItem)Get(form, "crossHairsToolStripMenuItem");
@@ -299,11 +308,12 @@ namespace Tests
             };
 
             Assert.True(move());
-            ListViewItem row = values.Items.Cast<ListViewItem>().Single();
+            ListViewItem[] rows = values.Items.Cast<ListViewItem>().ToArray();
             double x, y;
             Pane.ReverseTransform(c, out x, out y);
-            Assert.Equal(x / 50, double.Parse(row.SubItems[1].Text), 0);   // channel 0 rises by 1 per 50 ms
-            Assert.Equal(new[] { "0.00", "99.00" }, new[] { row.SubItems[3].Text, row.SubItems[4].Text });
+            Assert.Equal(x / 50, double.Parse(rows[0].SubItems[1].Text), 0);   // channel 0 rises by 1 per 50 ms
+            Assert.Equal(new[] { "0.00", "99.00" }, new[] { rows[0].SubItems[3].Text, rows[0].SubItems[4].Text });
+            Assert.Equal(-x / 500, double.Parse(rows[1].SubItems[1].Text), 1); // channel 1 falls below zero
 
             crossHairs.PerformClick();
             Assert.False(move());

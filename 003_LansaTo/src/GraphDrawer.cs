@@ -1089,17 +1089,15 @@ namespace LansaTo
                 }
                 else
                 {
+                    //Strip out data
+                    point.Y = (point.Y - ChSettings.ScaleMin) / (ChSettings.ScaleMax - ChSettings.ScaleMin);
                     // Repeated values are dropped, except at MaxTime, so the stepped line still
-                    // reaches the end. The comparison is made against the already normalised
-                    // previous value (Data) using the raw Y. It matches only when those two happen
-                    // to be equal.
+                    // reaches the end. Both values are normalised when they are compared.
                     if (Data == point.Y && temp.TimeStamp.Equals(GrphData.MaxTime) == false)
                     {
                         continue;
                     }
 
-                    //Strip out data
-                    point.Y = (point.Y - ChSettings.ScaleMin) / (ChSettings.ScaleMax - ChSettings.ScaleMin);
                     // A link point at the new time with the previous level is added before the new
                     // level. This draws the vertical edge of a step.
                     linkPoint.Y = Data;

@@ -38,7 +38,7 @@ namespace LansaTo
 
         /// <summary>
         /// Linear interpolation between two samples. Example: (0,10) and (2,20) at x 1 gives 15.
-        /// Results below zero become zero, and equal x values return y1.
+        /// Equal x values return y1.
         /// </summary>
         public double FindY(double xValue, double x1, double y1, double x2, double y2)
         {
@@ -48,7 +48,6 @@ namespace LansaTo
             double m = deltaY / deltaX;
             double d = xValue - x1;
             double y = d * m + y1;
-            if (y < 0.0) y = 0.0;
             return y;
         }
 
