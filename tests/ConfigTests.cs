@@ -82,6 +82,7 @@ namespace Tests
             rpm.Label = "Revs";
             rpm.Size = CANDefinitionSize.Signed_Word;
             rpm.Conditions.Add(new ConditionalColourItem { Limit = 6000, Colour = new Utilities.MyColor(200, 0, 10) });
+            p.Stats.RPMStatsThreshold = 3000;
             string path = Path.Combine(Path.GetTempPath(), "config-test-" + Guid.NewGuid() + ".zdc");
             try
             {
@@ -91,11 +92,22 @@ namespace Tests
                 Assert.Equal(path, loaded.PathName);
                 Assert.False(loaded.Dirty);
                 Assert.Equal(p.ToString(), loaded.ToString());
+                // A change after loading marks the project for saving again.
+                loaded.Stats.RPMStatsThreshold = 4000;
+                Assert.True(loaded.Dirty);
             }
             finally
             {
                 File.Delete(path);
             }
+        }
+
+        [Fact]
+        public void ChannelListWithOneChannelShowsThatChannel()
+        {
+            ChannelDefinitionCollection list = new ChannelDefinitionCollection { new CANDefinition { ChannelType = eChannelType.Lambda, Label = "AFR", Name = "Lambda" } };
+
+            Assert.Equal("AFR Lambda", list.ToString());
         }
 
         [Theory]
@@ -148,17 +160,25 @@ namespace Tests
         }
 
         [Theory]
-        // Position 2, a word 0x1234 = 4660, divided by 10, less 40.
-        [InlineData(CANDefinitionSize.Word, 2, new byte[] { 0, 0, 0x12, 0x34 }, 10f, -40f, 0, 426f)]
+        // Position 2, a big-endian word 0x1234 = 4660, divided by 10, less 40.
+        [InlineData(CANDefinitionSize.Word, CANDefinitionEnd.Big, 0xFFFF, 2, new byte[] { 0, 0, 0x12, 0x34 }, 10f, -40f, 0, 426f)]
+        // The same word little-endian.
+        [InlineData(CANDefinitionSize.Word, CANDefinitionEnd.Little, 0xFFFF, 0, new byte[] { 0x34, 0x12 }, 10f, -40f, 0, 426f)]
         // 200 / 3 to one place.
-        [InlineData(CANDefinitionSize.Byte, 0, new byte[] { 200 }, 3f, 0f, 1, 66.7f)]
+        [InlineData(CANDefinitionSize.Byte, CANDefinitionEnd.Big, 0xFFFF, 0, new byte[] { 200 }, 3f, 0f, 1, 66.7f)]
         // 0x123B = 4667 to the nearest ten.
-        [InlineData(CANDefinitionSize.Word, 0, new byte[] { 0x12, 0x3B }, 1f, 0f, -1, 4670f)]
+        [InlineData(CANDefinitionSize.Word, CANDefinitionEnd.Big, 0xFFFF, 0, new byte[] { 0x12, 0x3B }, 1f, 0f, -1, 4670f)]
         // The frame is too short for a word at position 1: the value is left alone.
-        [InlineData(CANDefinitionSize.Word, 1, new byte[] { 0x12, 0x3B }, 1f, 0f, 0, 0f)]
-        public void CanChannelValueFromFrame(CANDefinitionSize size, int position, byte[] data, float divisor, float postOffset, int decimalPlaces, float expected)
+        [InlineData(CANDefinitionSize.Word, CANDefinitionEnd.Big, 0xFFFF, 1, new byte[] { 0x12, 0x3B }, 1f, 0f, 0, 0f)]
+        // Bits 4-7 of 0xA7 are 10.
+        [InlineData(CANDefinitionSize.Byte, CANDefinitionEnd.Big, 0x00F0, 0, new byte[] { 0xA7 }, 1f, 0f, 0, 10f)]
+        // Negative values: 0x9C is -100, 0xFF38 is -200, and the 12 bits 0xF00 of 0x0F00 are -256.
+        [InlineData(CANDefinitionSize.Signed_Byte, CANDefinitionEnd.Big, 0xFFFF, 0, new byte[] { 0x9C }, 1f, 0f, 0, -100f)]
+        [InlineData(CANDefinitionSize.Signed_Word, CANDefinitionEnd.Big, 0xFFFF, 0, new byte[] { 0xFF, 0x38 }, 1f, 0f, 0, -200f)]
+        [InlineData(CANDefinitionSize.Signed_Word, CANDefinitionEnd.Little, 0x0FFF, 0, new byte[] { 0x00, 0x0F }, 1f, 0f, 0, -256f)]
+        public void CanChannelValueFromFrame(CANDefinitionSize size, CANDefinitionEnd endian, int mask, int position, byte[] data, float divisor, float postOffset, int decimalPlaces, float expected)
         {
-            CANDefinition c = new CANDefinition { Size = size, Position = position, Divisor = divisor, PostOffset = postOffset, DecimalPlaces = decimalPlaces };
+            CANDefinition c = new CANDefinition { Size = size, Endian = endian, Mask = (ushort)mask, Position = position, Divisor = divisor, PostOffset = postOffset, DecimalPlaces = decimalPlaces };
 
             c.Process(new BaseCANMessage(data));
 

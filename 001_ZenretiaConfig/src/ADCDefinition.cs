@@ -94,7 +94,7 @@ namespace Zenretia.Config
 
         /// <summary>
         /// Makes a deep copy by a round trip through XmlSerializer, so properties marked XmlIgnore
-        /// (ReactivationPeriod and the live values) are not copied.
+        /// (the live values) are not copied.
         /// </summary>
         public override ChannelDefinition Clone()
         {

@@ -58,7 +58,7 @@ namespace Zenretia.Config
                         if (s.StartsWith("0x",StringComparison.OrdinalIgnoreCase))
                             s = s.Substring(2);
                         // Relies on context and its PropertyDescriptor being set; a null context
-                        // throws here and also falls into the catch, giving 0.
+                        // throws here.
                         if (context.PropertyDescriptor.PropertyType == typeof(byte))
                         {
                             // Extra digits are cut off rather than rejected, so "1234" for a byte
@@ -91,9 +91,9 @@ namespace Zenretia.Config
                 }
                 catch (Exception)
                 {
-                    // Any parse failure, including overflow in decimal mode, gives 0 instead of an
-                    // error. The boxed value is an int, not the property's own type.
-                    return 0;
+                    // Any parse failure, including overflow in decimal mode, is passed on, so the
+                    // property grid reports it and keeps the old value.
+                    throw;
                 }
             }
             else
@@ -333,9 +333,10 @@ namespace Zenretia.Config
 
         protected override void RemoveItem(int index)
         {
+            CANTransmitTemplate item = this.Items[index];
             base.RemoveItem(index);            
             if (CollectionChanged != null)
-                this.CollectionChanged(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Add, new System.Collections.Generic.List<CANTransmitTemplate>(this.Items)));
+                this.CollectionChanged(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Remove, item, index));
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -446,7 +447,7 @@ namespace Zenretia.Config
         public override string ToString()
         {
             if (this.Count == 1)
-                return this[eChannelType.EngineSpeed].ToString();
+                return this.Items[0].ToString();
             else
                 return string.Format("{0} Definitions", this.Count);
         }
@@ -455,7 +456,7 @@ namespace Zenretia.Config
         {
             base.InsertItem(index, item);
             // Subscribes after the insert. RemoveItem unsubscribes before removal, so a removed
-            // item no longer raises collection notices. SetItem does not subscribe the new item.
+            // item no longer raises collection notices. SetItem does both for the item it replaces.
             item.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(item_PropertyChanged);
             if (CollectionChanged != null)
                 this.CollectionChanged(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Add, new System.Collections.Generic.List<ChannelDefinition>(this.Items)));
@@ -469,17 +470,20 @@ namespace Zenretia.Config
 
         protected override void SetItem(int index, ChannelDefinition item)
         {
+            this.Items[index].PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(item_PropertyChanged);
             base.SetItem(index, item);
+            item.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(item_PropertyChanged);
             if (CollectionChanged != null)
                 this.CollectionChanged(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Add, new System.Collections.Generic.List<ChannelDefinition>(this.Items)));
         }
 
         protected override void RemoveItem(int index)
         {
-            this.Items[index].PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(item_PropertyChanged);
+            ChannelDefinition item = this.Items[index];
+            item.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(item_PropertyChanged);
             base.RemoveItem(index);
             if (CollectionChanged != null)
-                this.CollectionChanged(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Add, new System.Collections.Generic.List<ChannelDefinition>(this.Items)));
+                this.CollectionChanged(this, new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Remove, item, index));
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -684,7 +688,7 @@ namespace Zenretia.Config
                         }
                         edSvc.DropDownControl(cb);
                         if (cb.SelectedIndex < 0)
-                            return null;
+                            return value;
                         else
                             return Project.CurrentProject.Channels[cb.SelectedIndex].ChannelType;
                     }

@@ -322,17 +322,32 @@ namespace Zenretia.Config
                 UInt32 dta = 0;
                 for (int i = 0; i < SizeInBytes; i++)
                 {
-                    // Bytes are combined with the first byte highest. For example, Position 2,
-                    // Word, Data[2]=0x12 and Data[3]=0x34 give 0x1234 (4660).
-                    dta = (dta << 8) + message.Data[Position + i];
+                    // Big takes the first byte highest, Little the first byte lowest. For example,
+                    // Position 2, Word, Data[2]=0x12 and Data[3]=0x34 give 0x1234 (4660) Big.
+                    dta = (dta << 8) + message.Data[Position + (Endian == CANDefinitionEnd.Big ? i : SizeInBytes - 1 - i)];
                 }
 
-                Raw = dta; // write raw value of binary data of CAN signal between calculating actual value
+                // Only the bits of Mask within the size are kept, moved down to bit 0, so mask 0x00F0
+                // reads bits 4-7 as 0-15. A signed size takes the highest of them as the sign.
+                UInt32 mask = Mask & ((1u << (8 * SizeInBytes)) - 1);
+                dta &= mask;
+                while (mask != 0 && (mask & 1) == 0)
+                {
+                    mask >>= 1;
+                    dta >>= 1;
+                }
+                Int32 val = (Int32)dta;
+                if ((Size == CANDefinitionSize.Signed_Byte || Size == CANDefinitionSize.Signed_Word) && dta > mask / 2)
+                {
+                    val -= (Int32)mask + 1;
+                }
+
+                Raw = val; // write raw value of binary data of CAN signal between calculating actual value
                 float mult = (Scale == (float)0) ? 1 : Scale; // check if multiplier = 0; if so set to 1
                 float div = (Divisor == (float)0) ? 1 : Divisor; // check if divisor = 0: if so set to 1
                 // Example: raw 4660, pre offset 0, multiplier 1, divisor 10 and post offset -40
                 // give 466 - 40 = 426.
-                float newCurr = (((float)dta - PreOffset) * mult) / div + PostOffset;  // calculate actual value from raw and calibration values
+                float newCurr = (((float)val - PreOffset) * mult) / div + PostOffset;  // calculate actual value from raw and calibration values
                 newCurr = Utilities.Utilities.roundedValue(newCurr, DecimalPlaces); // calculates the decimal place constrained converts the values
                 float diff = Math.Abs(newCurr - Current); // calculate the differnce between current and new
 

@@ -203,7 +203,6 @@ namespace Zenretia.Config
           [PropertyOrder(8)]
           [DisplayName("ReactivationPeriod")]
           [FormattedSingleFormatString("F1")]
-          [XmlIgnore]
           [TypeConverter(typeof(FormattedSingleConverter))]
           [Category("Alarms")]
           [Browsable(false)]

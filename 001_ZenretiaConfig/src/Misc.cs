@@ -203,7 +203,8 @@ namespace Zenretia.Config
             get { return dirty; }
             set
             {
-                if (dirty != value)
+                // Nothing clears the flag, so every change is told, not only the first.
+                if (dirty != value || value)
                 {
                     dirty = value;
                     if (Changed != null)
@@ -326,7 +327,8 @@ namespace Zenretia.Config
             get { return dirty; }
             set
             {
-                if (dirty != value)
+                // Nothing clears the flag, so every change is told, not only the first.
+                if (dirty != value || value)
                 {
                     dirty = value;
                     if (Changed != null)

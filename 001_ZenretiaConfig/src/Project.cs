@@ -647,7 +647,8 @@ namespace Zenretia.Config
 
 		private void StatsParameters_Changed(object sender, EventArgs e)
 		{
-			this.Dirty = true;
+			// The events are static, so every project hears them; only its own parameters mark it.
+			if (sender == this.Stats || sender == this.Logging) this.Dirty = true;
 		}
 
 		void gearTable_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
@@ -684,11 +685,13 @@ namespace Zenretia.Config
 		{
 			try
 			{
-				FileStream stream = new FileStream(s, FileMode.Create);
-				XmlSerializer serializer = new XmlSerializer(typeof(Project), new Type[] { typeof(CANDefinition), typeof(CustomCANDefinition), typeof(ADCDefinition), typeof(OdometerDefinition) });
-				serializer.Serialize(stream, this);
-				stream.Flush();
-				stream.Close();
+				using (FileStream stream = new FileStream(s, FileMode.Create))
+				{
+					XmlSerializer serializer = new XmlSerializer(typeof(Project), new Type[] { typeof(CANDefinition), typeof(CustomCANDefinition), typeof(ADCDefinition), typeof(OdometerDefinition) });
+					serializer.Serialize(stream, this);
+					stream.Flush();
+					stream.Close();
+				}
 
 				// The path and clean state are updated only after the file is written without
 				// error.
