@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using SerialComms;
 using Xunit;
 
@@ -69,6 +71,41 @@ namespace Tests
             byte[] frame = Reply(1, new byte[] { 5, 6, 7 });
             frame[frame.Length - 2] ^= 0x01;
             Assert.Empty(Feed(new SerialEncDec(), frame));
+        }
+
+        /// <summary>
+        /// As in the bootloader's transfer: byte mode is on and echoed bytes happen to form a reply.
+        /// </summary>
+        [Fact]
+        public void ReplyInByteModeLeavesPollAndLinkTimersStopped()
+        {
+            const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Static;
+            Func<string, System.Timers.Timer> timer = name => (System.Timers.Timer)typeof(CommsManager).GetField(name, Any).GetValue(null);
+            EventHandler<SerialMessageEventArgs> handler = (EventHandler<SerialMessageEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<SerialMessageEventArgs>), typeof(CommsManager).GetMethod("encDec_Message", Any));
+            EventHandler<EventArgs> link = (s, e) => { };
+            typeof(CommsManager).GetField("isOpen", Any).SetValue(null, false);
+            CommsManager.LinkState += link;
+            CommsManager.SetByteMode(true);
+            SerialEncDec.Message += handler;
+            try
+            {
+                // The first reply brings the link up, the second comes while it is up.
+                for (int i = 0; i < 2; i++)
+                {
+                    Assert.Single(Feed((SerialEncDec)typeof(CommsManager).GetField("encDec", Any).GetValue(null), Reply(0, new byte[] { 1, 2 })));
+                    Assert.True(CommsManager.IsOpen);
+                    Assert.False(timer("timSend").Enabled);
+                    Assert.False(timer("timLink").Enabled);
+                }
+            }
+            finally
+            {
+                SerialEncDec.Message -= handler;
+                CommsManager.LinkState -= link;
+                typeof(CommsManager).GetField("InByteMode", Any).SetValue(null, false);
+                typeof(CommsManager).GetField("isOpen", Any).SetValue(null, false);
+                timer("timLink").Stop();
+            }
         }
 
         [Fact]

@@ -182,7 +182,7 @@ namespace SerialComms
 
             IntPtr hDeviceRegistryKey = SetupDiOpenDevRegKey(NewDeviceInfoSet,
                                                              DeviceInfoData, DICS_FLAG_GLOBAL, 0, DIREG_DEV, KEY_READ);
-            if (hDeviceRegistryKey != IntPtr.Zero)
+            if (hDeviceRegistryKey != invalid)
             {
                 StringBuilder lpValue = new StringBuilder();
                 int ret;

@@ -159,12 +159,15 @@ namespace SerialComms
 
         /// <summary>
         /// The timer is stopped during the scan so slow USB enumeration cannot overlap the next
-        /// tick.
+        /// tick; the lock holds off a tick that ScanNow started meanwhile.
         /// </summary>
         private void HardwareScanTimer_Tick(object sender, ElapsedEventArgs e)
         {
             HardwareScanTimer.Stop();
-            ScanForPorts();
+            lock (HardwareScanTimer)
+            {
+                ScanForPorts();
+            }
             HardwareScanTimer.Start();
         }
 
@@ -259,6 +262,7 @@ namespace SerialComms
                                             if (deviceRegistryKey != null)
                                             {
                                                 string port = deviceRegistryKey.GetValue("PortName").ToString();
+                                                deviceRegistryKey.Close();
                                                 string portName = device.Product;
                                                 CommPortName a = new CommPortName(CommPortType.USB, port, string.Format("{0} ({1})", portName, port), device.SerialNumber);
                                                 discoveredNames.Add(a);
@@ -268,6 +272,7 @@ namespace SerialComms
                                             }
                                         }
                                     }
+                                    subKey.Close();
                                 }
                                 catch
                                 {

@@ -35,6 +35,7 @@ namespace SerialComms
 
         /// <summary>
         /// The message sent but not yet answered; while set, AddMessage queues instead of sending.
+        /// Checked, set and cleared under the QueuedMessages lock.
         /// </summary>
         protected static SerialMessage OutstandingMessage;
 
@@ -134,7 +135,8 @@ namespace SerialComms
                 {
                     timLink.Stop();
                     LinkState(null, null);
-                    timLink.Start();
+                    if (!InByteMode)
+                        timLink.Start();
                 }
             }
         }
@@ -203,9 +205,9 @@ namespace SerialComms
             }
             else if (sendAttempts > 5)
             {
-                OutstandingMessage = null;
                 lock (QueuedMessages)
                 {
+                    OutstandingMessage = null;
                     if (QueuedMessages.Count > 0)
                     {
                         sendAttempts = 1;
@@ -232,7 +234,7 @@ namespace SerialComms
         {
             int c = commsPort.BytesToRead;
             byte[] read = new byte[c];
-            commsPort.Read(read, 0, c);
+            c = commsPort.Read(read, 0, c);
             for (int i = 0; i < c; i++)
             {
                 if (ReceivedByte != null)
@@ -276,11 +278,12 @@ namespace SerialComms
                 // queue is advanced.
                 timSend.Stop();
                 timLink.Stop();
-                timLink.Start();
+                if (!InByteMode)
+                    timLink.Start();
                 OnOpen(true);
-                OutstandingMessage = null;
                 lock (QueuedMessages)
                 {
+                    OutstandingMessage = null;
                     if (QueuedMessages.Count > 0)
                     {
                         sendAttempts = 1;
@@ -310,14 +313,14 @@ namespace SerialComms
         /// </summary>
         public static void AddMessage(SerialMessage msg)
         {
-            if (OutstandingMessage == null)
+            lock (QueuedMessages)
             {
-                sendAttempts = 1;
-                Send(msg);
-            }
-            else
-            {
-                lock (QueuedMessages)
+                if (OutstandingMessage == null)
+                {
+                    sendAttempts = 1;
+                    Send(msg);
+                }
+                else
                 {
                     QueuedMessages.Add(msg);
                 }
@@ -393,6 +396,8 @@ namespace SerialComms
                     commsPort.Close();
                 }
                 OnOpen(false);
+                timSend.Stop();
+                timLink.Stop();
                 if (commsPort != null)
                 {
                     commsPort.Dispose();
@@ -495,9 +500,9 @@ namespace SerialComms
         /// </summary>
         public static void ClearPendingTransmits()
         {
-            OutstandingMessage = null;
             lock (QueuedMessages)
             {
+                OutstandingMessage = null;
                 QueuedMessages.Clear();
             }
         }
