@@ -190,6 +190,16 @@ namespace Tests
                     Assert.Equal(type == eChannelType.ADC2, TypeDescriptor.GetProperties(grid.SelectedObject)["Curve"].IsBrowsable);
                 }
 
+                // A channel dropped on the list as plain data reaches the Dropped subscribers of
+                // the sink that Shown gives the list.
+                bool dropped = false;
+                ChannelDropSink sink = new ChannelDropSink();
+                channels.DropSink = sink;
+                sink.Dropped += (s, e) => dropped = true;
+                System.Drawing.Point at = channels.PointToScreen(new System.Drawing.Point(5, 5));
+                Call(channels, "OnDragDrop", new DragEventArgs(new DataObject(p.Channels[eChannelType.ADC2]), 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.True(dropped);
+
                 p.Channels[eChannelType.ADC2].Label = "OILT";
                 Call(f, "propChannel_PropertyValueChanged", grid, null);
                 Assert.True(p.Dirty);
@@ -286,6 +296,12 @@ namespace Tests
                 Assert.Equal(CANDefinitionSize.Word, field.Size);
                 Feed(p.Channels[eChannelType.EngineSpeed], 1000);
                 Assert.Equal(Zenretia.Dashboarder.Properties.Settings.Default.CANIdsAsHex ? "03E8" : "1000", Call(f, "getCanLiveData", field));
+
+                // The alarm field is On while any channel's Alarm is set (not negative), as its icon shows.
+                field.Channel = (byte)CANTransmitFieldSpecial.Alarm;
+                field.OnValue = 0x0101;
+                p.Channels[eChannelType.EngineOilPressure].Alarm = 1;
+                Assert.Equal(Zenretia.Dashboarder.Properties.Settings.Default.CANIdsAsHex ? "0101" : "257", Call(f, "getCanLiveData", field));
             }
         }
 
@@ -329,6 +345,11 @@ namespace Tests
             Project p;
             using (frmMain f = NewForm(out p))
             {
+                // The jump is enabled before any page exists, so it keeps no page (-1); the
+                // editors are bound again once a page is added.
+                Call(Get<AutoJump>(f, "autoJump1"), "chkEnabled_Click", null, EventArgs.Empty);
+                AddPage(f, 8);
+                Call(f, "tabMain_SelectedIndexChanged", null, EventArgs.Empty);
                 p.Dirty = false;
                 Get<NumericUpDown>(Get<Control>(f, editor), box).Value = 7;
                 Assert.True(p.Dirty);

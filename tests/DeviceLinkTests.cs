@@ -309,6 +309,8 @@ namespace Tests
                     g.Clear(Color.Navy);
                     g.FillEllipse(Brushes.Orange, 5, 5, 20, 15);
                 }
+                // Pixel 127 ends a run of exactly 127 equal pixels.
+                b.SetPixel(7, 3, Color.Orange);
                 b.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
             }
             using (StandIn dash = Connect())
@@ -320,6 +322,7 @@ namespace Tests
                 Func<string, object> inner = name => typeof(FileDialog).GetField(name, Any).GetValue(open);
                 Form openForm = (Form)typeof(CommonDialog).GetField("form", Any).GetValue(open);
                 byte[] encoded = null;
+                Bitmap shown = null;
                 using (System.Windows.Forms.Timer picker = new System.Windows.Forms.Timer { Interval = 100 })
                 using (System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 30000 })
                 {
@@ -334,6 +337,7 @@ namespace Tests
                         else if (preview != null && preview.Stream != null)
                         {
                             encoded = preview.Stream.ToArray();
+                            shown = (Bitmap)((PictureBox)typeof(Splash).GetField("result", Any).GetValue(preview)).BackgroundImage;
                             preview.DialogResult = DialogResult.OK;
                         }
                     };
@@ -351,6 +355,10 @@ namespace Tests
                 }
                 Assert.NotNull(encoded);
                 Assert.Equal(new byte[] { 40, 0, 30, 0 }, encoded.Take(4));
+                // The preview is decoded from the encoded bytes: it shows the picture's own pixels.
+                using (Bitmap b = new Bitmap(picture))
+                    for (int i = 0; i < 40 * 30; i++)
+                        Assert.Equal(b.GetPixel(i % 40, i / 40).ToArgb(), shown.GetPixel(i % 40, i / 40).ToArgb());
                 Assert.True(Pump(() => dash.Logged("Reset")), "no Reset after the splash");
                 Assert.Equal(encoded, File.ReadAllBytes(Path.Combine(state, "splash")));
             }

@@ -40,11 +40,11 @@ namespace Zenretia.Dashboarder {
 						if ( project.Pages.IndexOf( selectedPage ) >= 0 ) {
 							cmbPage.SelectedIndex = project.Pages.IndexOf( selectedPage );
 							jump.PageIndex = cmbPage.SelectedIndex;
-						} else if ( jump.PageIndex < project.Pages.Count ) {
+						} else if ( jump.PageIndex >= 0 && jump.PageIndex < project.Pages.Count ) {
 							cmbPage.SelectedIndex = jump.PageIndex;
 							selectedPage = project.Pages[jump.PageIndex];
 						}
-					} else if ( jump.PageIndex < project.Pages.Count ) {
+					} else if ( jump.PageIndex >= 0 && jump.PageIndex < project.Pages.Count ) {
 						cmbPage.SelectedIndex = jump.PageIndex;
 						selectedPage = project.Pages[jump.PageIndex];
 					}
@@ -63,8 +63,8 @@ namespace Zenretia.Dashboarder {
 					cmbTest1.SelectedIndex = (int)jump.Test1;
 					cmbTest2.SelectedIndex = (int)jump.Test2;
 					cmbJoiner.SelectedIndex = (int)jump.Joiner;
-					udValue1.Value = (decimal)jump.Value1;
-					udValue2.Value = (decimal)jump.Value2;
+					udValue1.Value = Math.Max( udValue1.Minimum, Math.Min( udValue1.Maximum, (decimal)jump.Value1 ) );
+					udValue2.Value = Math.Max( udValue2.Minimum, Math.Min( udValue2.Maximum, (decimal)jump.Value2 ) );
 					SetVisibility();
 					itsMe = false;
 				}

@@ -6,7 +6,7 @@ namespace Zenretia.Dashboarder
 {
     internal class ChannelDropSink : SimpleDropSink
     {
-        public event EventHandler<OlvDropEventArgs> Dropped;
+        public new event EventHandler<OlvDropEventArgs> Dropped { add { base.Dropped += value; } remove { base.Dropped -= value; } }
 
         /// <summary>
         /// Left empty so dragging a channel over the list draws no drop indicator.

@@ -85,6 +85,7 @@ namespace Zenretia.Dashboarder
 						new PointF(x2, y2),
 						new PointF(x3, y3)
 					});
+					brush.Dispose();
 				}
 				else
 				{
@@ -102,6 +103,7 @@ namespace Zenretia.Dashboarder
 						new PointF(x2, y2),
 						new PointF(x3, y3)
 					});
+					brushBg.Dispose();
 				}
 			}
 
@@ -114,6 +116,7 @@ namespace Zenretia.Dashboarder
 			rect = new Rectangle(ClientRectangle.Location, ClientSize);
 			Brush backgroundBrush = highlighted ? new SolidBrush(Color.FromArgb(255, 17, 17, 34)) : new SolidBrush(BackColor);
 			e.Graphics.FillRectangle(backgroundBrush, rect);
+			backgroundBrush.Dispose();
 
 			int availableWidth = rect.Width;
 			int availableHeight = rect.Height;
@@ -132,7 +135,9 @@ namespace Zenretia.Dashboarder
 			SizeF size = e.Graphics.MeasureString(valueText, font);
 			float left = (ClientRectangle.Width - size.Width) / 2;
 			float top = (ClientRectangle.Height - size.Height) / 2;
-			e.Graphics.DrawString(valueText, font, new SolidBrush(valueTextColour), new PointF(left, top));
+			using (Brush textBrush = new SolidBrush(valueTextColour))
+				e.Graphics.DrawString(valueText, font, textBrush, new PointF(left, top));
+			font.Dispose();
 
 			// Label
 			font = new Font(FontFamily.GenericSansSerif, 20, FontStyle.Regular);
@@ -141,7 +146,9 @@ namespace Zenretia.Dashboarder
 			left = (ClientRectangle.Width - size.Width) / 2;
 			// Caption sits 5 pixels above the bottom of the square, inside the ring gap.
 			top = y + square - size.Height - 5;
-			e.Graphics.DrawString(label, font, new SolidBrush(labelColour), new PointF(left, top));
+			using (Brush textBrush = new SolidBrush(labelColour))
+				e.Graphics.DrawString(label, font, textBrush, new PointF(left, top));
+			font.Dispose();
 		}
 	}
 }

@@ -74,8 +74,11 @@ namespace Zenretia.Dashboarder
             matrix.Translate(-bounds.X, -bounds.Y);
             matrix.Translate((this.Width - bounds.Width) / 2, (this.Height - bounds.Height) / 2);
             path.Transform(matrix);
+            matrix.Dispose();
             
-            graphics.FillPath(new SolidBrush(ValueColour.ToColor()), path);
+            using (Brush brush = new SolidBrush(ValueColour.ToColor()))
+                graphics.FillPath(brush, path);
+            path.Dispose();
         }
         #endregion
 

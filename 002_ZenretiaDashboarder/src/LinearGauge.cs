@@ -83,12 +83,14 @@ namespace Zenretia.Dashboarder
                     {
                         Brush indicatorValueBrush = new SolidBrush(valueIndicatorColour);
                         g.FillRectangle(indicatorValueBrush, new Rectangle(meter_xoff + this.margin, meter_yoff, (int)Math.Round(factor - (this.margin * 2)), h));
+                        indicatorValueBrush.Dispose();
 
                     }
                     else
                     {
                         Brush offBrush = new SolidBrush(System.Drawing.Color.Gray);
                         g.FillRectangle(offBrush, new Rectangle(meter_xoff + this.margin, meter_yoff, (int)(Math.Round(factor - (this.margin * 2))), h));
+                        offBrush.Dispose();
                     }
                 }
                 return returnVal;
@@ -104,7 +106,8 @@ namespace Zenretia.Dashboarder
 
             // The background is filled first, and the meter is then drawn over the whole client
             // area.
-            e.Graphics.FillRectangle(highlighted ? new SolidBrush(Color.FromArgb(255, 17, 17, 34)) : new SolidBrush(this.BackColor), clientArea);
+            using (Brush backgroundBrush = highlighted ? new SolidBrush(Color.FromArgb(255, 17, 17, 34)) : new SolidBrush(this.BackColor))
+                e.Graphics.FillRectangle(backgroundBrush, clientArea);
 
             linearMeter(e.Graphics, dataValue, minValue, maxValue, clientArea.Left, clientArea.Top, clientArea.Width, clientArea.Height);
         }

@@ -52,9 +52,9 @@ namespace Zenretia.Dashboarder
 						cmbTest.SelectedIndex = t;
 					else
 						cmbTest.SelectedIndex = 0;
-					// The control's range is -20000 to 20000, and a value outside it makes the
-					// assignment throw.
-					udValue.Value = (decimal)(float)condition.Value;
+					// The control's range is -20000 to 20000; a value outside it shows as the nearest
+					// limit, since assigning it would throw with itsMe still set.
+					udValue.Value = Math.Max(udValue.Minimum, Math.Min(udValue.Maximum, (decimal)(float)condition.Value));
 					SetVisibility();
 					itsMe = false;
 				}

@@ -54,6 +54,7 @@ namespace Zenretia.Dashboarder
 			{
 				g.DrawImage(b, new Rectangle(0, 0, w, h), rcsource, GraphicsUnit.Pixel);
 			}
+			b.Dispose();
 			b = temp;
 
 			var bd = b.LockBits(new Rectangle(0, 0, w, h),
@@ -152,6 +153,7 @@ namespace Zenretia.Dashboarder
 
 			wr.Flush();
 			b.UnlockBits(bd);
+			b.Dispose();
 
 			// The stream is read back straight away to build the preview, so the preview shows
 			// exactly what the encoded bytes hold.
@@ -228,13 +230,14 @@ namespace Zenretia.Dashboarder
 
 		/// <summary>
 		/// A run of length one is written as a single byte, index | 128. Longer runs are written as
-		/// two bytes, count then index. Returns 1, so the current colour starts a new run.
+		/// two bytes, count then index, and an empty one (left by a run cut at 127) not at all.
+		/// Returns 1, so the current colour starts a new run.
 		/// </summary>
 		private static int WriteRun2(BinaryWriter wr, List<int> palette, int runLength, int currentColour, ref int runColour)
 		{
 			if (runLength > 1)
 				wr.Write(new byte[] { (byte)runLength, (byte)palette.IndexOf(runColour) });
-			else
+			else if (runLength == 1)
 				wr.Write(new byte[] { (byte)(palette.IndexOf(runColour) | 128) });
 			runLength = 1;
 			runColour = currentColour;

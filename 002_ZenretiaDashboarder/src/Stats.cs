@@ -366,6 +366,14 @@ namespace Zenretia.Dashboarder
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // The events are static, so they would keep a disposed panel alive and reach its
+                // disposed controls.
+                Project.Loaded -= new EventHandler<EventArgs>(Project_Loaded);
+                Project.Changed -= new EventHandler<EventArgs>(Project_Changed);
+                SerialComms.SerialEncDec.Message -= new EventHandler<SerialMessageEventArgs>(SerialEncDec_Message);
+            }
             base.Dispose(disposing);
         }
 

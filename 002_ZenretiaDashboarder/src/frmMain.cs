@@ -322,10 +322,10 @@ namespace Zenretia.Dashboarder {
 							case (int)CANTransmitFieldSpecial.Alarm:
 								int alarmCount = 0;
 								for (int i = 0; i < project.Channels.Count; ++i) {
-									// Counts channels whose Alarm is exactly zero. Negative means
+									// Counts channels whose Alarm is not negative. Negative means
 									// no alarm, matching the icon getter. Any match sends the On
 									// value.
-									if (project.Channels[i].Alarm == 0) {
+									if (project.Channels[i].Alarm >= 0) {
 										++alarmCount;
 									}
 								}
