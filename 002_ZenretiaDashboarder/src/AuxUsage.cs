@@ -51,10 +51,10 @@ namespace Zenretia.Dashboarder
                     cmbTest1.SelectedIndex = (Int32)aux.Test1;
                     cmbTest2.SelectedIndex = (Int32)aux.Test2;
                     cmbJoiner.SelectedIndex = (Int32)aux.Joiner;
-                    // NumericUpDown throws if the stored value is outside its range of -20000 to
-                    // 20000.
-                    udValue1.Value = (Decimal) aux.Value1;
-                    udValue2.Value = (Decimal) aux.Value2;
+                    // NumericUpDown's range is -20000 to 20000; a stored value outside it shows as
+                    // the nearest limit, since assigning it would throw with itsMe still set.
+                    udValue1.Value = Math.Max(udValue1.Minimum, Math.Min(udValue1.Maximum, (Decimal) aux.Value1));
+                    udValue2.Value = Math.Max(udValue2.Minimum, Math.Min(udValue2.Maximum, (Decimal) aux.Value2));
                     SetVisibility();
                     itsMe = false;
                 }
