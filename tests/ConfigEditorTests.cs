@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using BrightIdeasSoftware;
@@ -145,12 +149,17 @@ namespace Tests
         public void ScaleCurveListAndChartEditTheSameCurve()
         {
             ADCDefinition adc = new ADCDefinition { ChannelType = eChannelType.ADC2, Label = "Oil" };
+            adc.Curve.Points[1].Y = 60;
             object result = null;
 
             Exception error = WhileOpen<ScaleCurveForm>(f =>
             {
                 ObjectListView list = Field<ObjectListView>(f, "lstPoints");
                 CurveEditorBase chart = f.chart;
+                // Reset puts the straight line between the limits in the chart and the list.
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(f, "Reset"), new object[] { EventArgs.Empty });
+                Assert.Equal(100f, chart.ScaledValues[1].Y);
+                Assert.Equal(chart.ScaledValues, list.Objects.Cast<PointF>());
                 // A value typed into the list moves the chart's point.
                 Rectangle cell = list.Items[1].SubItems[1].Bounds;
                 typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + 3, cell.Y + 3, 0) });
@@ -176,12 +185,19 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("OK", new double[] { 50, 100 })]
-        [InlineData("Cancel", new double[] { 500 })]
-        public void ColourConditionsAddEditRemove(string close, double[] limits)
+        [InlineData("OK", 1, new double[] { 50, 100 })]
+        [InlineData("Cancel", 1, new double[] { 500 })]
+        // The second Add reaches the 15 conditions a channel may have.
+        [InlineData("Cancel", 13, new double[] { 500, 500, 500, 500, 500, 500, 500, 500, 500, 500, 500, 500, 500 })]
+        // A channel without a list gets one.
+        [InlineData("OK", 0, new double[] { 50 })]
+        public void ColourConditionsAddEditRemove(string close, int count, double[] limits)
         {
             ChannelDefinition chan = new ChannelDefinition();
-            chan.Conditions.Add(new ConditionalColourItem { Limit = 500 });
+            for (int i = 0; i < count; i++)
+                chan.Conditions.Add(new ConditionalColourItem { Limit = 500 });
+            if (count == 0)
+                chan.Conditions = null;
             ConditionalColourList conditions = chan.Conditions;
             GridEdit edit = new GridEdit(chan, "Conditions");
             // Mono's collection form: Add, Remove, OK and Cancel buttons, a list and a grid.
@@ -192,6 +208,7 @@ namespace Tests
                 PropertyGrid grid = Field<PropertyGrid>(f, "itemDisplay");
                 ButtonOf(f, "Add").PerformClick();
                 ButtonOf(f, "Add").PerformClick();
+                Assert.Equal(list.Items.Count < 15, ButtonOf(f, "Add").Enabled);
                 TypeDescriptor.GetProperties(grid.SelectedObject)["Limit"].SetValue(grid.SelectedObject, 50.0);
                 list.ClearSelected();
                 list.SelectedIndex = 0;
@@ -202,8 +219,59 @@ namespace Tests
 
             object result = edit.Edit();
 
-            Assert.Same(conditions, result);
-            Assert.Equal(limits, conditions.Select(c => c.Limit));
+            if (conditions != null)
+                Assert.Same(conditions, result);
+            Assert.Equal(limits, ((ConditionalColourList)result).Select(c => c.Limit));
+        }
+
+        static void Mouse(CurveEditorBase chart, string handler, int x, int y)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.None, 0, x, y, 0) });
+        }
+
+        [Fact]
+        public void CurveChartTakesTheMouseBeforeItsPointsArePaintedAndKeepsScaledLimits()
+        {
+            CurveEditorBase chart = new CurveEditorBase { XEnd = 1023, ScaleFactorX = 1, YEnd = 100, ScaleFactorY = 10 };
+            Mouse(chart, "OnMouseMove", 60, 60);
+            Mouse(chart, "OnMouseDown", 60, 60);
+            chart.Values = new PointF[0];
+            Mouse(chart, "OnMouseMove", 60, 60);
+            chart.Values = new[] { new PointF(0, 0), new PointF(1023, 9.5f) };
+            Mouse(chart, "OnMouseMove", 60, 60);
+            Mouse(chart, "OnMouseDown", 60, 60);
+
+            // Up on a point at raw 9.5 stops at the axis end: scaled 100 is raw 10.
+            chart.SelectedIndex = 1;
+            chart.UpdateRawYValue(1);
+            Assert.Equal(10f, chart.Values[1].Y);
+        }
+
+        [Fact]
+        public void GearTableKeepsItemsAndToleranceAndNamesEachChange()
+        {
+            GearTable table = new GearTable { Tolerance = 350 };
+            table.Add(new GearTableItem { Glyph = GearNumber._2nd, Value = 400, Ratio = 1.5 });
+            table.Add(new GearTableItem { Glyph = GearNumber._3rd, Value = 300, Ratio = 1.2 });
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
+            formatter.Serialize(stream, table);
+            stream.Position = 0;
+            GearTable read = (GearTable)formatter.Deserialize(stream);
+
+            Assert.Equal(350, read.Tolerance);
+            Assert.Equal(table, read);
+            Assert.Equal(1.2, read[1].Ratio);
+
+            // A removal names the removed item; Clear resets, and a cleared item tells no more.
+            List<NotifyCollectionChangedEventArgs> changes = new List<NotifyCollectionChangedEventArgs>();
+            read.CollectionChanged += (s, e) => changes.Add(e);
+            GearTableItem first = read[0], second = read[1];
+            read.RemoveAt(0);
+            read.Clear();
+            second.Value = 1;
+            Assert.Equal("Remove Reset", string.Join(" ", changes.Select(e => e.Action)));
+            Assert.Same(first, changes[0].OldItems[0]);
         }
     }
 }

@@ -122,6 +122,9 @@ namespace Zenretia.Config
 
 		private void addButton_Click(object sender, EventArgs e)
 		{
+			// The base form has added the item by now.
+			numItems++;
+
 			addButton.Enabled = (numItems < MAX_ITEMS);
 			removeButton.Enabled = (numItems > 0);
 		}
@@ -152,6 +155,7 @@ namespace Zenretia.Config
 			tim.Tick += (param, param2) =>
 			{
 				tim.Stop();
+				tim.Dispose();
 
 				if(addButton != null)
 				{
@@ -168,7 +172,8 @@ namespace Zenretia.Config
 
 			if(service != null)
 			{
-				ConditionalColourList clrList = (value as ConditionalColourList);
+				// A property with no list yet is edited as an empty one.
+				ConditionalColourList clrList = (value as ConditionalColourList) ?? new ConditionalColourList();
 				// Edits go to a copy, so cancelling the dialog leaves the original list untouched.
 				ConditionalColourList newList = clrList.Clone();
 

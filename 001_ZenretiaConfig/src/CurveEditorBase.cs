@@ -68,7 +68,8 @@ namespace Zenretia.Config
 		{
 			InitializeComponent();
 			SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
-			TextFont = this.Font;
+			// A copy, so that OnResize can release each font it replaces.
+			TextFont = new Font(this.Font, this.Font.Style);
 			this.margin = 50;
 			this.circleDiameter = 8;
 			this.tickLength = 3;
@@ -446,8 +447,9 @@ namespace Zenretia.Config
 				// Y by 0.1.
 				delta2 /= (float)Math.Pow(10, YTickDecimalPlaces);
 				tmp.Y += delta2;
-                tmp.Y = Math.Max(tmp.Y, yStart);
-                tmp.Y = Math.Min(tmp.Y, yEnd);
+				// The axis bounds are scaled, so they are brought back to raw as for X.
+                tmp.Y = Math.Max(tmp.Y, yStart / scaleFactorY);
+                tmp.Y = Math.Min(tmp.Y, yEnd / scaleFactorY);
 
                 if (!tmp.Equals(this.values[valueIndex]))
                 {
@@ -537,7 +539,10 @@ namespace Zenretia.Config
 
                     GraphicsPath path = new GraphicsPath();
 					path.AddEllipse(rect);
+					if (regions[i] != null)
+						regions[i].Dispose();
 					regions[i] = new Region(path);
+					path.Dispose();
                 }
             }
         }
@@ -702,7 +707,7 @@ namespace Zenretia.Config
 					SetRawValue(tmp);
 				}
 			}
-			else if (regions[0] != null)
+			else if (regions != null && regions.Length > 0 && regions[0] != null)
 			{
 				for (int i = 0; i < regions.Length; i++)
 				{
@@ -728,7 +733,7 @@ namespace Zenretia.Config
 			// strictly inside the axis range, and the point count must be below MaxNumPoints.
 			if (ModifierKeys == Keys.Shift)
 			{
-				if (values.Length < MaxNumPoints)
+				if (values != null && values.Length < MaxNumPoints)
 				{
 					float yValue = (float)Math.Round((Height - margin - e.Y + YAxisTickLength * yStart) / YAxisTickLength, YTickDecimalPlaces);
 					int xValue = (int)((e.X - margin + XAxisTickLength * xStart) / XAxisTickLength);
@@ -759,10 +764,10 @@ namespace Zenretia.Config
 			else
 			{
 				// A plain click selects the first circle under the cursor and starts a drag that
-				// ends on mouse up.
-				for (int i = 0; i < regions.Length; i++)
+				// ends on mouse up. Circles not yet painted cannot be hit.
+				for (int i = 0; regions != null && i < regions.Length; i++)
 				{
-					if (regions[i].IsVisible(e.X, e.Y))
+					if (regions[i] != null && regions[i].IsVisible(e.X, e.Y))
 					{
 						inDrag = true;
 						if (valueIndex != i)
@@ -784,10 +789,12 @@ namespace Zenretia.Config
 			base.OnResize (e);
 
 			// Smaller text below 400 px width.
+			Font oldFont = TextFont;
 			if (Width < 400)
 				TextFont = new Font(TextFont.FontFamily, 6);
 			else
 				TextFont = new Font(TextFont.FontFamily, 8);
+			oldFont.Dispose();
 			Invalidate();
 		}
 

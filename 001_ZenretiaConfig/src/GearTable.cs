@@ -15,6 +15,7 @@ namespace Zenretia.Config
     /// <summary>
     /// Gear Information
     /// </summary>
+    [Serializable]
     public class GearTableItem
     {
         #region Attributes
@@ -98,6 +99,7 @@ namespace Zenretia.Config
 
         #region Notification
 
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         #endregion Notification
@@ -227,9 +229,11 @@ namespace Zenretia.Config
         }
         protected override void SetItem(int index, GearTableItem item)
         {
-            // Unlike InsertItem, SetItem does not subscribe to the new item, so later edits to it
-            // raise no collection event.
+            // The replaced item is released and the new one subscribed, as in RemoveItem and
+            // InsertItem.
+            this.Items[index].PropertyChanged -= new PropertyChangedEventHandler(item_PropertyChanged);
             base.SetItem(index, item);
+            item.PropertyChanged += new PropertyChangedEventHandler(item_PropertyChanged);
             if (CollectionChanged != null)
                 CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new List<GearTableItem>(this.Items)));
         }
@@ -237,10 +241,19 @@ namespace Zenretia.Config
         {
             // A newly created handler is removed; for instance-method delegates this matches by
             // target and method, so the earlier subscription is released.
-            this.Items[index].PropertyChanged -= new PropertyChangedEventHandler(item_PropertyChanged);
+            GearTableItem item = this.Items[index];
+            item.PropertyChanged -= new PropertyChangedEventHandler(item_PropertyChanged);
             base.RemoveItem(index);
             if (CollectionChanged != null)
-                CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, new List<GearTableItem>(this.Items)));
+                CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, item, index));
+        }
+        protected override void ClearItems()
+        {
+            foreach (GearTableItem item in this.Items)
+                item.PropertyChanged -= new PropertyChangedEventHandler(item_PropertyChanged);
+            base.ClearItems();
+            if (CollectionChanged != null)
+                CollectionChanged(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }
         #endregion Notification
 
@@ -266,21 +279,23 @@ namespace Zenretia.Config
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             info.AddValue("NumOfItems", Count);
+            info.AddValue("Tolerance", Tolerance);
             int i = 0;
             string key;
 
             foreach (GearTableItem item in this)
             {
                 key = "Item_" + i.ToString();
-                info.AddValue(key, item, typeof(ChannelDefinition));
+                info.AddValue(key, item, typeof(GearTableItem));
                 ++i;
             }
         }
 
         /// <summary>
-        /// Rebuilds the table through Add so each item gets the change subscription.
+        /// Rebuilds the table through Add so each item gets the change subscription. A table
+        /// stored without a Tolerance entry keeps the default of a new table.
         /// </summary>
-        GearTable(SerializationInfo info, StreamingContext context)
+        GearTable(SerializationInfo info, StreamingContext context) : this()
         {
             int nItems = info.GetInt32("NumOfItems");
 
@@ -289,6 +304,12 @@ namespace Zenretia.Config
                 string key = "Item_" + i.ToString();
                 GearTableItem item = (GearTableItem)info.GetValue(key, typeof(GearTableItem));
                 this.Add(item);
+            }
+
+            foreach (SerializationEntry entry in info)
+            {
+                if (entry.Name == "Tolerance")
+                    Tolerance = (int)entry.Value;
             }
         }
 

@@ -141,6 +141,7 @@ namespace Zenretia.Config
                     value = new ScaleCurve(form.Value);
                     def.DoPropertyChanged(context.PropertyDescriptor.Name);
                 }
+                form.Dispose();
             }
             return value;
         }

@@ -322,9 +322,9 @@ namespace Zenretia.Config
                 resetPoints[1].X = 5000;
                 resetPoints[1].Y = this.maxValue;
             }
+            chart.SetScaledValues(resetPoints);
             lstPoints.ClearObjects();
             lstPoints.AddObjects(chart.ScaledValues);
-            chart.SetScaledValues(resetPoints);
         }
 
         private void timer1_Tick(object sender, EventArgs e)
