@@ -273,6 +273,8 @@ namespace Tests
             CurveItem lap = Pane.CurveList.First(c => ((CurveTag)c.Tag).Channel == 2);
             Assert.Equal(new[] { 0, 2500, 2500.0 }, Enumerable.Range(0, lap.NPts).Select(i => lap.Points[i].X));
             Assert.Equal(new[] { 1, 1, 0.0 }, Enumerable.Range(0, lap.NPts).Select(i => lap.Points[i].Y));
+            LineObj onStep = ((Dictionary<eChannelDashViewType, LineObj>)Get(drawer, "horizontalMarkers"))[eChannelDashViewType.EngineOilTemperature];
+            Assert.Equal(1.0, onStep.Location.Y, 6);                  // the marker's tick at sample 30, past its curve's 3 points
         }
 
         [Fact]
@@ -289,6 +291,10 @@ namespace Tests
             Assert.Equal(0.75, Pane.CurveList[0].Points[99].Y, 2);
             Assert.Equal(bar.ScaleMin, Pane.YAxis.Scale.Min);         // and the Y axis is its scale
             Assert.Equal(bar.ScaleMax, Pane.YAxis.Scale.Max, 6);
+
+            Call(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, bar.Height / 2, 0));
+            Call(bar, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 5, 0, 0));     // the thumb dragged up past the top
+            Assert.Equal(new[] { 0.5, 1 }, new[] { bar.GripMin, bar.GripMax });   // stops there with its width kept
         }
 
         [Fact]
@@ -301,10 +307,11 @@ namespace Tests
             ListView values = (ListView)Get(form, "lstValues");
             ToolStripMenuItem crossHairs = (ToolStripMenuItem)Get(form, "crossHairsToolStripMenuItem");
             System.Drawing.PointF c = zgc.GraphPane.Chart.Rect.Location + new System.Drawing.SizeF(10, 10);
+            Func<bool> shown = () => Pane.GraphObjList.OfType<LineObj>().Any(l => l.Line.Color == System.Drawing.Color.DarkGray);
             Func<bool> move = () =>
             {
                 Call(zgc, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, (int)c.X, (int)c.Y, 0));
-                return Pane.GraphObjList.OfType<LineObj>().Any(l => l.Line.Color == System.Drawing.Color.DarkGray);
+                return shown();
             };
 
             Assert.True(move());
@@ -318,7 +325,16 @@ namespace Tests
             crossHairs.PerformClick();
             Assert.False(move());
             crossHairs.PerformClick();
+            Assert.True(shown());                                     // back before the mouse moves
             Assert.True(move());
+
+            string one = WriteLog("one.gdv");                         // a log of a single sample, at time 0
+            File.WriteAllLines(one, File.ReadAllLines(one).Take(11));
+            Call(form, "OpenFile", one);
+            zgc.RestoreScale(Pane);                                   // "Set Scale to Default": time runs past 0
+            c = new System.Drawing.PointF(Pane.Chart.Rect.Right - 10, c.Y);
+            Assert.True(move());
+            Assert.Equal("0.00", values.Items[0].SubItems[1].Text);
         }
 
         [Fact]

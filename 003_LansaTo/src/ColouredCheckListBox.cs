@@ -240,6 +240,7 @@ namespace LansaTo
                 e.Graphics.DrawString(text, this.Font, _brush,
                     new Rectangle(e.Bounds.Height, e.Bounds.Top,
                                   e.Bounds.Width - e.Bounds.Height, e.Bounds.Height), sf);
+                _brush.Dispose();
             }
         }
 

@@ -75,6 +75,7 @@ namespace LansaTo
                     }
                     
                 } while (result == DialogResult.Retry);
+                DataDialogue.Dispose();
 
             }
             catch

@@ -273,6 +273,7 @@ namespace LansaTo
             placesBarKey.SetValue("Place1", (int)SpecialFolder.MyDocuments);
             placesBarKey.SetValue("Place2", 0x11); // My Computer
             placesBarKey.SetValue("Place3", (int)0);
+            placesBarKey.Close();
         }
 
         /// <summary>
@@ -284,6 +285,10 @@ namespace LansaTo
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (m_fakeKey != null))
+            {
+                m_fakeKey.Close();
             }
             base.Dispose(disposing);
         }

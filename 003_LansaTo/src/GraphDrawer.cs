@@ -380,7 +380,7 @@ namespace LansaTo
                 // When zooming out while the view already touches an end of the data, the zoom
                 // centres on the view instead of the marker. Otherwise the view would drift past
                 // the data bounds.
-                if (zoomFactor < 1 && (xmax >= graphData.MaxTime || xmin == 0)) // Zooming out
+                if (zoomFactor > 1 && (xmax >= graphData.MaxTime || xmin == 0)) // Zooming out
                 {
                     center = APane.GeneralTransform(new PointF((float)(xmin + xrange / 2), 0), CoordType.AxisXYScale);
                 }
@@ -775,7 +775,7 @@ namespace LansaTo
 				int mIndex = 0;
 				int num = 0;
 				// The loop narrows [uIndex, lIndex] until the two bounds meet. With a single
-				// sample the loop never runs, and nearestIndex stays -1.
+				// sample the loop never runs.
 				while (uIndex < lIndex)
 				{
 					num++;
@@ -802,14 +802,13 @@ namespace LansaTo
 					}
 				}
 
-				// When the bounds meet on an exact timestamp match, that index becomes the nearest
-				// sample.
-				if (lIndex == uIndex && graphData.InputData[mIndex].TimeStamp == tim)
+				// When the bounds meet on an exact timestamp match, or on the single sample, that
+				// index becomes the nearest sample.
+				if (lIndex == uIndex && (graphData.InputData[mIndex].TimeStamp == tim || nearestIndex == -1))
 				{
 					nearestIndex = uIndex;
 				}
 
-				// When nearestIndex is still -1 here, the indexing below throws.
 				nextNearestIndex = nearestIndex;
 				if (tim > graphData.InputData[nearestIndex].TimeStamp)
 				{
@@ -842,9 +841,11 @@ namespace LansaTo
  
 					// The curve's point indices are offset by its segment start
 					// (CurveTag.IndexOffset). A marker is drawn on a segment only when both the
-					// nearest and the next sample fall inside that segment.
-					if (nearestIndex >= tag.IndexOffset && nearestIndex < tag.IndexOffset + curve.NPts &&
-						nextNearestIndex >= tag.IndexOffset && nextNearestIndex < tag.IndexOffset + curve.NPts)
+					// nearest and the next sample fall inside that segment. A stepped curve keeps no
+					// point per sample and its tick comes from the data, so it is drawn at any sample.
+					if (ChannelSettingsList.ChPropsList[tag.Channel].ShowAsStepped ||
+						(nearestIndex >= tag.IndexOffset && nearestIndex < tag.IndexOffset + curve.NPts &&
+						nextNearestIndex >= tag.IndexOffset && nextNearestIndex < tag.IndexOffset + curve.NPts))
 					{
 						data = 0;
 						if (ChannelSettingsList.ChPropsList[tag.Channel].ShowAsStepped)

@@ -119,6 +119,7 @@ namespace LansaTo
                     // move.
                     newp2 = Math.Round(newp1 + (p2 - p1), 3);
                     if (newp2 > 1) newp2 = 1;
+                    newp1 = Math.Round(newp2 - (p2 - p1), 3);
                     // Both grips must change, so the thumb stops at an edge instead of shrinking.
                     if (newp1 != p1 && newp2 != p2)
                     {
@@ -239,7 +240,7 @@ namespace LansaTo
         private void ScaleOffsetScrollbar_Paint(object sender, PaintEventArgs e)
         {
             Rectangle wholeRect = new Rectangle(0, 0, this.Width - 1, this.Height - 1);
-            e.Graphics.DrawRectangle(new Pen(Color.Silver), wholeRect);
+            e.Graphics.DrawRectangle(Pens.Silver, wholeRect);
 
             int y = this.Height - (int)((double)this.Height * p2);
             int h = (int)((this.Height) * (p2 - p1));
@@ -251,7 +252,8 @@ namespace LansaTo
                      Color.White,
                      Color.Silver);
             e.Graphics.FillRectangle(linGrBrush, rect);
-            e.Graphics.DrawRectangle(new Pen(Color.DarkGray), rect);
+            e.Graphics.DrawRectangle(Pens.DarkGray, rect);
+            linGrBrush.Dispose();
 
             linGrBrush = new LinearGradientBrush(
                     new Point(0, 10),
@@ -278,6 +280,7 @@ namespace LansaTo
                     (int)Math.Round(((double)rect.Width) / 2), 2);
                 e.Graphics.FillRectangle(linGrBrush, b);
             }
+            linGrBrush.Dispose();
         }
 
         /// <summary>
