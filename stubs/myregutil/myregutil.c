@@ -6,7 +6,7 @@
  * redirected here: InitializeRegistry hands back no key, and ResetRegistry has nothing to restore
  * and reports success (ERROR_SUCCESS, 0).
  *
- * Built by 003_LansaTo/LansaTo.csproj into libmyregutil.so beside LansaTo.exe; Mono finds it for
+ * Built by LansaTo/LansaTo.csproj into libmyregutil.so beside LansaTo.exe; Mono finds it for
  * [DllImport("myregutil.dll")] by dropping ".dll" and adding "lib" and ".so".
  */
 #include <stddef.h>

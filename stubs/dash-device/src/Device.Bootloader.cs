@@ -6,7 +6,7 @@ using SerialComms;
 namespace DashDevice
 {
     /// <summary>
-    /// The byte exchange defined at the top of 002_ZenretiaDashboarder/src/Bootloader.cs: on
+    /// The byte exchange defined at the top of Zenretia.Dashboarder/Bootloader.cs: on
     /// Bootloader the device takes single bytes (Program hands them to ByteMode), a 4-byte length,
     /// least significant first, then that many bytes, echoing each one. A length over FlashSize
     /// is not acknowledged: the bootloader gives up and framed messages work again. Once all bytes

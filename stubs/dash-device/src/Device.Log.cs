@@ -7,7 +7,7 @@ namespace DashDevice
 {
     /// <summary>
     /// Logs the simulated values ten times a second while it runs, in the record layout defined at
-    /// the top of 002_ZenretiaDashboarder/src/DataLogging.cs (145 bytes a sample), into a log
+    /// the top of Zenretia.Dashboarder/DataLogging.cs (145 bytes a sample), into a log
     /// memory of LogSectors sectors of 64 KB; a full log takes no more samples. The log is kept
     /// in the state file "log" across restarts; a start or Reset begins a new session, ResetLog
     /// empties the log and begins one too. Samples are taken when a log request comes, for every
