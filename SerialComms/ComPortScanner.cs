@@ -310,9 +310,9 @@ namespace SerialComms
                 foreach (string name in System.IO.Ports.SerialPort.GetPortNames())
                     ports.Add(new PortInfo(name, name));
             }
-            foreach (var p2 in ports)
+            foreach (var port in ports)
             {
-                CommPortName a = new CommPortName(CommPortType.Rs232, p2.DevName, p2.FriendlyName, p2.DevName);
+                CommPortName a = new CommPortName(CommPortType.Rs232, port.DevName, port.FriendlyName, port.DevName);
                 discoveredNames.Add(a);
             }
             return discoveredNames;

@@ -342,29 +342,29 @@ namespace SerialComms
             buffer[len + 2] = (byte)(crc & 0xFF);
 
             // Now actually do the encoding
-            byte [] buffer2 = new byte [len * 2 + 10];
+            byte [] escaped = new byte [len * 2 + 10];
             int pos = 0;
 
             // Start packet
-            buffer2[pos++] = DLE;
-            buffer2[pos++] = STX;
+            escaped[pos++] = DLE;
+            escaped[pos++] = STX;
 
             // Do the encoding, iterate through each byte
             // Ignore the start and end, we encode those now
             for (int i = 0; i < buffer.Length; i++)
             {
                 if (buffer[i] == DLE)
-                    buffer2[pos++] = DLE;		// If the byte is DLE, then double it
-                buffer2[pos++] = buffer[i];
+                    escaped[pos++] = DLE;		// If the byte is DLE, then double it
+                escaped[pos++] = buffer[i];
             }
 
             // End packet
-            buffer2[pos++] = ETX;
+            escaped[pos++] = ETX;
 
-            byte[] buffer3 = new byte[pos];
+            byte[] frame = new byte[pos];
             // Now copy the data into a block of the correct length and send it back
-            Array.Copy(buffer2, buffer3, pos);
-            return buffer3;
+            Array.Copy(escaped, frame, pos);
+            return frame;
         }
 
     }
