@@ -131,7 +131,6 @@ namespace SerialComms
         /// </summary>
         private IntPtr Setup(string ClassName)
         {
-            IntPtr r;
             UInt32 size = 0;
             Guid[] guids = new Guid[1];
             bool result = SetupDiClassGuidsFromNameA(ClassName, ref guids[0], size, ref size);
@@ -144,8 +143,7 @@ namespace SerialComms
                 if (!result || size == 0)
                     return invalid;
             }
-            r = SetupDiGetClassDevsA(ref guids[0], 0, IntPtr.Zero, DIGCF_PRESENT);
-            return r;
+            return SetupDiGetClassDevsA(ref guids[0], 0, IntPtr.Zero, DIGCF_PRESENT);
         }
 
         private PortInfo GetDeviceName(IntPtr NewDeviceInfoSet, UInt32 DeviceIndex)

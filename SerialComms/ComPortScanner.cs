@@ -263,9 +263,7 @@ namespace SerialComms
                                             {
                                                 string port = deviceRegistryKey.GetValue("PortName").ToString();
                                                 deviceRegistryKey.Close();
-                                                string portName = device.Product;
-                                                CommPortName a = new CommPortName(CommPortType.USB, port, string.Format("{0} ({1})", portName, port), device.SerialNumber);
-                                                discoveredNames.Add(a);
+                                                discoveredNames.Add(new CommPortName(CommPortType.USB, port, string.Format("{0} ({1})", device.Product, port), device.SerialNumber));
                                                 // Only the first matching key with Device Parameters
                                                 // is used per device.
                                                 break;
@@ -312,8 +310,7 @@ namespace SerialComms
             }
             foreach (var port in ports)
             {
-                CommPortName a = new CommPortName(CommPortType.Rs232, port.DevName, port.FriendlyName, port.DevName);
-                discoveredNames.Add(a);
+                discoveredNames.Add(new CommPortName(CommPortType.Rs232, port.DevName, port.FriendlyName, port.DevName));
             }
             return discoveredNames;
         }

@@ -201,7 +201,7 @@ namespace SerialComms
 
                     break;
                 case DS_CRC1:
-                    rxPacketCRC = (ushort) (ch);
+                    rxPacketCRC = ch;
                     decoderState = DS_CRC2;
                     break;
                 case DS_CRC2:

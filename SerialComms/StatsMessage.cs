@@ -23,7 +23,7 @@ namespace SerialComms
             this.Index = readWord();
             this.Length = readWord();
             // Clamp as in ReadConfigMessage: never beyond payload end, never negative.
-            this.Length = (ushort)Math.Max(0, Math.Min((int)this.Length, length + 2 - index));
+            this.Length = (ushort)Math.Max(0, Math.Min(this.Length, length + 2 - index));
             this.Data = new byte[Length];
             readByteArray(Data, Length);
         }
