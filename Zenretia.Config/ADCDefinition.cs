@@ -142,11 +142,11 @@ namespace Zenretia.Config
         /// </summary>
         public void Process(ushort adcValue)
         {
-            Raw = (float)adcValue;
+            Raw = adcValue;
             float f;
             if (ChannelType == eChannelType.ADC6)
             {
-                f = (float)adcValue * 0.0278f - 0.2f;
+                f = adcValue * 0.0278f - 0.2f;
             }
             else
             {

@@ -117,7 +117,7 @@ namespace Zenretia.Config
             {
                 // Only the low 7 bits are stored as the channel. Bit 7 of the incoming byte forces
                 // Size to Word, so 0x85 gives channel 0x05 with Size Word.
-                channel = (byte)((int)value & 0x7F);
+                channel = (byte)(value & 0x7F);
                 if ((value & 0x80) != 0)
                     this.Size = CANDefinitionSize.Word;
             }
@@ -615,7 +615,7 @@ namespace Zenretia.Config
             // throws.
             foreach (ChannelDefinition cd in Project.CurrentProject.Channels)
             {
-                if (cd.ChannelType == (eChannelType)(object)value)
+                if (cd.ChannelType == (eChannelType)value)
                     return cd.Label;
             }
             System.Reflection.FieldInfo fi = value.GetType().GetField(value.ToString());

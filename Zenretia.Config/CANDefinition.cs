@@ -233,7 +233,7 @@ namespace Zenretia.Config
             {
                 // Zero is ignored and the previous multiplier is kept. Starting from the
                 // constructor's 1, a zero from the grid, XML or file leaves 1.
-                if (value != (float)0.0)
+                if (value != 0)
                 {
                     multiplier = value;
                 }
@@ -253,7 +253,7 @@ namespace Zenretia.Config
             set
             {
                 // Zero is ignored here as well, so the divisor is never 0 after construction.
-                if (value != (float)0.0)
+                if (value != 0)
                 {
                     divisor = value;
                 }
@@ -343,11 +343,11 @@ namespace Zenretia.Config
                 }
 
                 Raw = val; // write raw value of binary data of CAN signal between calculating actual value
-                float mult = (Scale == (float)0) ? 1 : Scale; // check if multiplier = 0; if so set to 1
-                float div = (Divisor == (float)0) ? 1 : Divisor; // check if divisor = 0: if so set to 1
+                float mult = (Scale == 0) ? 1 : Scale; // check if multiplier = 0; if so set to 1
+                float div = (Divisor == 0) ? 1 : Divisor; // check if divisor = 0: if so set to 1
                 // Example: raw 4660, pre offset 0, multiplier 1, divisor 10 and post offset -40
                 // give 466 - 40 = 426.
-                float newCurr = (((float)val - PreOffset) * mult) / div + PostOffset;  // calculate actual value from raw and calibration values
+                float newCurr = ((val - PreOffset) * mult) / div + PostOffset;  // calculate actual value from raw and calibration values
                 newCurr = Utilities.Utilities.roundedValue(newCurr, DecimalPlaces); // calculates the decimal place constrained converts the values
                 float diff = Math.Abs(newCurr - Current); // calculate the differnce between current and new
 
@@ -374,10 +374,10 @@ namespace Zenretia.Config
 
             base.GetBinary(wr);  // get binary method from base class ChannelDefinition
 
-            wr.Write((float)PreOffset);
-            wr.Write((float)PostOffset);
-            wr.Write((float)Scale);
-            wr.Write((float)Divisor);
+            wr.Write(PreOffset);
+            wr.Write(PostOffset);
+            wr.Write(Scale);
+            wr.Write(Divisor);
             wr.Write(Id);
             wr.Write(CompoundId);
             wr.Write(Mask);

@@ -158,7 +158,7 @@ namespace Zenretia.Config
               }
               set
               {
-                  validationPeriod = (float)Math.Round(Math.Min(600, Math.Max(0, (float)value)), 1);
+                  validationPeriod = (float)Math.Round(Math.Min(600, Math.Max(0, value)), 1);
               }
           }
 
@@ -178,7 +178,7 @@ namespace Zenretia.Config
                   return alarmDuration;
               }
               set {
-                  alarmDuration = (float)Math.Round(Math.Min(600, Math.Max(0, (float)value)), 1);
+                  alarmDuration = (float)Math.Round(Math.Min(600, Math.Max(0, value)), 1);
               }
           }
 
@@ -196,7 +196,7 @@ namespace Zenretia.Config
               {
                   // The persist period is capped at 300, unlike the other timings, which are
                   // capped at 600.
-                  alarmPersistPeriod = (float)Math.Round(Math.Min(300, Math.Max(0, (float)value)), 1);
+                  alarmPersistPeriod = (float)Math.Round(Math.Min(300, Math.Max(0, value)), 1);
               }
           }
 
@@ -210,7 +210,7 @@ namespace Zenretia.Config
           public float ReactivationPeriod
           {
               get { return reactivationPeriod; }
-              set { reactivationPeriod = (float)Math.Round(Math.Min(600, Math.Max(0, (float)value)), 1); }
+              set { reactivationPeriod = (float)Math.Round(Math.Min(600, Math.Max(0, value)), 1); }
           }
           
 
@@ -332,7 +332,7 @@ namespace Zenretia.Config
 
           public virtual ChannelDefinition Clone()
           {
-              return (ChannelDefinition)null;
+              return null;
           }
           public override string ToString()
           {
@@ -353,9 +353,9 @@ namespace Zenretia.Config
                   wr.Write(I);//1
                   I = (byte)((AlarmEnabled ? 0x80 : 0));
                   I |= (byte)(Logged ? 0x01 : 0);
-                  wr.Write((byte)I);//2
+                  wr.Write(I);//2
                   I = (byte)(AlarmTestType);
-                  wr.Write((byte)I);//3
+                  wr.Write(I);//3
                   // The timings were clamped to 0 to 600, so value times 10 (at most 6000) fits in
                   // a ushort.
                   wr.Write((ushort)(validationPeriod * 10));//4,5
@@ -365,13 +365,13 @@ namespace Zenretia.Config
                   // Only the count of colour conditions goes here; the items themselves follow the
                   // derived class's fields.
                   wr.Write((short)(Conditions.Count));//12,13
-                  wr.Write((float)MinimumValue);//14-17
-                  wr.Write((float)MaximumValue);//18-21
-                  wr.Write((float)Hysteresis);//22-25
+                  wr.Write(MinimumValue);//14-17
+                  wr.Write(MaximumValue);//18-21
+                  wr.Write(Hysteresis);//22-25
                   // The colour's bit order is reversed before writing and reversed again in
                   // FromBinary.
                   wr.Write(Utilities.Utilities.ReverseColourBitOrder(DefaultColour.ToColor()).ToArgb());//26-29
-                  wr.Write((float)AlarmThreshold);//30-33
+                  wr.Write(AlarmThreshold);//30-33
                   wr.Write(AlarmRPMThreshold);//34-35
                   wr.Write(AlarmTPSThreshold);//36-37
                   string s = Label;

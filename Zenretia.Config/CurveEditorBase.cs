@@ -377,18 +377,18 @@ namespace Zenretia.Config
 
 		private float OriginX
 		{
-			get{return (float)margin;}
+			get{return margin;}
 		}
 
 		private float XAxisTickLength
 		{
 			// Pixels per scaled X unit, e.g. 500 px over a range of 1000 gives 0.5.
-			get {return XAxisLength / (float)this.XRange;}
+			get {return XAxisLength / this.XRange;}
 		}
 
 		private float YAxisTickLength
 		{
-			get {return YAxisLength / (float)this.YRange;}
+			get {return YAxisLength / this.YRange;}
 		}
 
 		/// <summary>
@@ -869,10 +869,10 @@ namespace Zenretia.Config
 						return false;
 					break;
 				case Keys.Left:
-                    UpdateRawXValue((sbyte)(-1));
+                    UpdateRawXValue(-1);
 					return false;
 				case Keys.Shift | Keys.Left:
-					UpdateRawXValue((sbyte)(-10));
+					UpdateRawXValue(-10);
 					return false;
 				case Keys.Right:
 					UpdateRawXValue(1);

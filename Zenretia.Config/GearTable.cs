@@ -180,8 +180,8 @@ namespace Zenretia.Config
             GearTableItem item = new GearTableItem();
             item.Glyph = (GearNumber)br.ReadByte();
             br.ReadByte();
-            item.Value = (int)br.ReadUInt16();
-            item.Ratio = (double)br.ReadSingle();
+            item.Value = br.ReadUInt16();
+            item.Ratio = br.ReadSingle();
 
             return item;
         }

@@ -85,7 +85,7 @@ namespace Zenretia.Config
             // and becomes the test type.
             wr.Write(Enabled ? (byte)Test : (byte)0xFF);
             wr.Write((byte)Channel);
-            wr.Write((float)Value);
+            wr.Write(Value);
         }
 
         public static SimpleCondition FromBinary(BinaryReader br)
@@ -508,9 +508,9 @@ namespace Zenretia.Config
             p.OtherLogCondtion = (eJoiner)br.ReadByte();
             p.OtherLogCondtionChannel = (eChannelType)br.ReadByte();
             p.OtherLogConditionTest = (eTestType)br.ReadByte();
-            p.RpmStartThreshold = (short)br.ReadInt16();
-            p.RpmStopThreshold = (short)br.ReadInt16();
-            p.OtherLogCondtionThreshold = (float)br.ReadSingle();
+            p.RpmStartThreshold = br.ReadInt16();
+            p.RpmStopThreshold = br.ReadInt16();
+            p.OtherLogCondtionThreshold = br.ReadSingle();
 
             return p;
         }

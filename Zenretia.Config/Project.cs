@@ -977,8 +977,8 @@ namespace Zenretia.Config
 			wr.Write((byte)this.EngineSpeedType);									// uint8
 			wr.Write((byte)this.GearSensorType);									// uint8
 			wr.Write((byte)this.GroundSpeedType);									// uint8
-			wr.Write((byte)this.TachoPulses);										// uint8
-			wr.Write((byte)this.WheelPulses);										// uint8
+			wr.Write(this.TachoPulses);										// uint8
+			wr.Write(this.WheelPulses);										// uint8
 
 			this.Stats.GetBinary(wr);
 			this.Logging.GetBinary(wr);
@@ -986,8 +986,8 @@ namespace Zenretia.Config
 			this.Aux2.GetBinary(wr);
 			this.AutoPageJump.GetBinary(wr);
 
-			wr.Write((float)this.FinalDriveRatio);
-			wr.Write((short)this.RpmGearCalcThreshold);
+			wr.Write(this.FinalDriveRatio);
+			wr.Write(this.RpmGearCalcThreshold);
 			this.GearCalcTest.GetBinary(wr);
 
 
@@ -1026,7 +1026,7 @@ namespace Zenretia.Config
 
 				for( int i = 0; i < len; ++i)
 				{
-					wr.Write((float)def.Curve.Points[i].Y);
+					wr.Write(def.Curve.Points[i].Y);
 				}
 
 				// Pads the Y block the same way, so a 4-point curve writes 4 floats and then 6
@@ -1068,9 +1068,9 @@ namespace Zenretia.Config
 				result.CANBus1Speed = (eCanBusSpeed)reader.ReadByte();
 				result.CANBus2Speed = (eCanBusSpeed)reader.ReadByte();
 				int nPages = reader.ReadByte();
-				int nChannels = (int) reader.ReadByte();
-				int nGears = (int) reader.ReadByte();
-				result.GearTolerance = (int) reader.ReadInt16();
+				int nChannels = reader.ReadByte();
+				int nGears = reader.ReadByte();
+				result.GearTolerance = reader.ReadInt16();
 				result.TyreCircumference = reader.ReadInt16();
 				result.ESpeedUnits = (eSpeedUnits) reader.ReadByte();
 				result.EngineSpeedType = (eEngineSpeedType) reader.ReadByte();
@@ -1147,7 +1147,7 @@ namespace Zenretia.Config
 					{
 						// X was written as ushort but is read as Int16, so values above 32767 come
 						// back negative.
-						def.Curve.Points[i].X = (float) reader.ReadInt16();
+						def.Curve.Points[i].X = reader.ReadInt16();
 					}
 					for (; i < TX_TEMPLATE_MAX; ++i)
 					{
