@@ -102,8 +102,7 @@ namespace Zenretia.Config
             XmlSerializer ser = new XmlSerializer(typeof(ADCDefinition));
             ser.Serialize(str, this);
             str.Seek(0, SeekOrigin.Begin);
-            ADCDefinition ch = (ADCDefinition)ser.Deserialize(str);
-            return ch;
+            return (ADCDefinition)ser.Deserialize(str);
         }
 
         public override void GetBinary(BinaryWriter wr)

@@ -636,8 +636,7 @@ namespace Zenretia.Config
         {
             if (value is Enum && destinationType == typeof(string))
             {
-                string s = GetEnumDescription((Enum)value);
-                return s;
+                return GetEnumDescription((Enum)value);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

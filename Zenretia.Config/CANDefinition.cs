@@ -305,9 +305,7 @@ namespace Zenretia.Config
             // reset feed
             ms.Seek(0, SeekOrigin.Begin); // set the stream back to the beginning of the stream
 
-            CANDefinition t2 = (CANDefinition)xs.Deserialize(ms); // deserialise object fromthe stream and typecast as CANDefinition
-
-            return t2;
+            return (CANDefinition)xs.Deserialize(ms); // deserialise object fromthe stream and typecast as CANDefinition
         }
 
         /// <summary>

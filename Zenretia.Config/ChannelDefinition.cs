@@ -380,18 +380,15 @@ namespace Zenretia.Config
                   // 255 keep only their low byte.
                   s = s.Substring(0, Math.Min(12, s.Length));// only copy up to first 12 bytes
                   int count = 12;
-                  int i = 0;
                   foreach (char c in s)
                   {
                       wr.Write((byte)c);
                       count--;
-                      i++;
                   }
                   while (count > 0)
                   {
                       wr.Write((byte)0);
                       count--;
-                      i++;
                   }
                   // 38 fixed bytes plus 12 label bytes make the 50 bytes that derived classes
                   // append to.

@@ -590,9 +590,7 @@ namespace Zenretia.Config
 					{
 						string tickLabel = string.Format("{0:F" + (XTickDecimalPlaces).ToString() + "}", (double)x / unitsX);
 						SizeF size = g.MeasureString(tickLabel, this.TextFont);
-						float temp = size.Width / 2;
-						float temp2 = size.Height;
-						g.DrawString(tickLabel, this.TextFont, this.penText.Brush, new PointF(tickLocation - temp, Height - margin + temp2 - 5));
+						g.DrawString(tickLabel, this.TextFont, this.penText.Brush, new PointF(tickLocation - size.Width / 2, Height - margin + size.Height - 5));
 					}
 					x += XInterval;
 				}
@@ -611,9 +609,7 @@ namespace Zenretia.Config
 						g.DrawLine(this.penGrid, margin + 1, tickLocation, Width - margin, tickLocation);
 					}
 					SizeF size = g.MeasureString(x.ToString("F" + YTickDecimalPlaces), this.TextFont);
-					float temp = size.Width;
-					float temp2 = size.Height / 2;
-					g.DrawString(x.ToString("F" + YTickDecimalPlaces), this.TextFont, this.penText.Brush, new PointF(margin - temp - 5, tickLocation - temp2));
+					g.DrawString(x.ToString("F" + YTickDecimalPlaces), this.TextFont, this.penText.Brush, new PointF(margin - size.Width - 5, tickLocation - size.Height / 2));
 					// Rounding to 6 places stops float error from building up in labels over
 					// repeated steps such as 0.1.
 					x = (float)Math.Round(x + YInterval, 6);

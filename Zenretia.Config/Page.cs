@@ -92,7 +92,6 @@ namespace Zenretia.Config
             string name = this.name;
             name = name.Substring(0, Math.Min(PAGE_NAME_SIZE, name.Length));
             int nameLen = PAGE_NAME_SIZE;
-            int t = 0;
 
             foreach (char c in name)
             {
@@ -100,14 +99,12 @@ namespace Zenretia.Config
                 // kept.
                 wr.Write((byte)c);
                 --nameLen;
-                ++t;
             }
 
             while (nameLen > 0)
             {
                 wr.Write((byte)0);
                 --nameLen;
-                ++t;
             }
 
             wr.Flush();

@@ -40,8 +40,7 @@ namespace Zenretia.Config
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            int msg = m.Msg;
-            if (msg == WM_NCLBUTTONDBLCLK)
+            if (m.Msg == WM_NCLBUTTONDBLCLK)
             {
                 if ((int)m.WParam == HTCAPTION)
                 {
