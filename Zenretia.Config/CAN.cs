@@ -106,7 +106,7 @@ namespace Zenretia.Config
         /// <summary>
         /// Starts at 127, the highest value that fits in the 7-bit channel.
         /// </summary>
-        protected byte channel = 127;
+        protected byte channel = (byte)eChannelType.Unassigned;
         [XmlIgnore]
         public float LiveValue = 0;
 

@@ -1009,7 +1009,7 @@ namespace Zenretia.Config
 			for( eChannelType e = eChannelType.ADC1; e != eChannelType.ADC6; ++e)
 			{
 				ADCDefinition def = this.channels[e] as ADCDefinition;
-				int len = Math.Min(TX_TEMPLATE_MAX, def.Curve.Points.Length);
+				int len = Math.Min(ScaleCurve.NUM_SCALE_POINTS, def.Curve.Points.Length);
 				wr.Write((ushort)len);
 
 				for( int i = 0; i < len; ++i)
@@ -1017,9 +1017,9 @@ namespace Zenretia.Config
 					wr.Write((ushort)def.Curve.Points[i].X);
 				}
 
-				// Pads the X block with zeros up to TX_TEMPLATE_MAX entries. For example, a
+				// Pads the X block with zeros up to NUM_SCALE_POINTS entries. For example, a
 				// 4-point curve writes 4 X values and then 6 zero ushorts.
-				for (int i = len; i < TX_TEMPLATE_MAX; ++i)
+				for (int i = len; i < ScaleCurve.NUM_SCALE_POINTS; ++i)
 				{
 					wr.Write((ushort)0);
 				}
@@ -1031,7 +1031,7 @@ namespace Zenretia.Config
 
 				// Pads the Y block the same way, so a 4-point curve writes 4 floats and then 6
 				// zero floats.
-				for (int i = len; i < TX_TEMPLATE_MAX; ++i)
+				for (int i = len; i < ScaleCurve.NUM_SCALE_POINTS; ++i)
 				{
 					wr.Write((float)0);
 				}
@@ -1137,7 +1137,7 @@ namespace Zenretia.Config
 				for (eChannelType e = eChannelType.ADC1; e != eChannelType.ADC6; ++e)
 				{
 					ADCDefinition def = result.Channels[e] as ADCDefinition;
-					// The length read here sizes the curve. Unused slots up to TX_TEMPLATE_MAX are
+					// The length read here sizes the curve. Unused slots up to NUM_SCALE_POINTS are
 					// still read and discarded so the reader stays aligned with the fixed-size
 					// blocks that GetBinary writes.
 					short len = reader.ReadInt16();
@@ -1149,7 +1149,7 @@ namespace Zenretia.Config
 						// back negative.
 						def.Curve.Points[i].X = reader.ReadInt16();
 					}
-					for (; i < TX_TEMPLATE_MAX; ++i)
+					for (; i < ScaleCurve.NUM_SCALE_POINTS; ++i)
 					{
 						reader.ReadInt16();
 					}
@@ -1159,7 +1159,7 @@ namespace Zenretia.Config
 					{
 						def.Curve.Points[i].Y = reader.ReadSingle();
 					}
-					for (; i < TX_TEMPLATE_MAX; ++i)
+					for (; i < ScaleCurve.NUM_SCALE_POINTS; ++i)
 					{
 						reader.ReadSingle();
 					}

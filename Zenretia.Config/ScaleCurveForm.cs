@@ -149,7 +149,7 @@ namespace Zenretia.Config
                     chart.XLabel = "Voltage";
                     chart.XUnitsLabel = "v";
                 }
-                chart.MaxNumPoints = 10;
+                chart.MaxNumPoints = ScaleCurve.NUM_SCALE_POINTS;
                 SetYScale();
                 chart.YLabel = "Value";
 
