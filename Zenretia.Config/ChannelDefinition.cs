@@ -349,13 +349,13 @@ namespace Zenretia.Config
                   wr.Write((byte)ChannelType);
                   // A negative DecimalPlaces is cast to a byte, so -1 is written as 255 and read
                   // back as a signed byte, -1.
-                  byte I = (byte)DecimalPlaces;
-                  wr.Write(I);//1
-                  I = (byte)((AlarmEnabled ? 0x80 : 0));
-                  I |= (byte)(Logged ? 0x01 : 0);
-                  wr.Write(I);//2
-                  I = (byte)(AlarmTestType);
-                  wr.Write(I);//3
+                  byte b = (byte)DecimalPlaces;
+                  wr.Write(b);//1
+                  b = (byte)((AlarmEnabled ? 0x80 : 0));
+                  b |= (byte)(Logged ? 0x01 : 0);
+                  wr.Write(b);//2
+                  b = (byte)(AlarmTestType);
+                  wr.Write(b);//3
                   // The timings were clamped to 0 to 600, so value times 10 (at most 6000) fits in
                   // a ushort.
                   wr.Write((ushort)(validationPeriod * 10));//4,5

@@ -152,7 +152,7 @@ namespace Zenretia.Config
 			// ms after the dialog opens, once the base form has set up its own button state.
 			Timer tim = new System.Windows.Forms.Timer();
 			tim.Interval = 20;
-			tim.Tick += (param, param2) =>
+			tim.Tick += (sender, e) =>
 			{
 				tim.Stop();
 				tim.Dispose();

@@ -441,12 +441,12 @@ namespace Zenretia.Config
             if (valueIndex >= 0 && valueIndex < values.Length)
             {
                 PointF tmp = values[valueIndex];
-				float delta2 = delta;
+				float step = delta;
 
 				// delta counts steps of the last shown decimal: with 2 places, a delta of 10 moves
 				// Y by 0.1.
-				delta2 /= (float)Math.Pow(10, YTickDecimalPlaces);
-				tmp.Y += delta2;
+				step /= (float)Math.Pow(10, YTickDecimalPlaces);
+				tmp.Y += step;
 				// The axis bounds are scaled, so they are brought back to raw as for X.
                 tmp.Y = Math.Max(tmp.Y, yStart / scaleFactorY);
                 tmp.Y = Math.Min(tmp.Y, yEnd / scaleFactorY);
@@ -567,52 +567,52 @@ namespace Zenretia.Config
 		private void DrawAxis(Graphics g)
 		{
 			g.DrawLine(this.penAxis, margin, this.Height - margin, this.Width - margin, this.Height - margin);
-			float x = xStart;
-			bool flag;
+			float tickValue = xStart;
+			bool labelTick;
 			
 			// XInterval must be positive, or the tick loop never ends.
 			if(XAxisTickLength > 0)
 			{
-				flag = false;
+				labelTick = false;
 				// The +1 lets the last tick through despite float error in the accumulated
 				// location.
 				for(float tickLocation = this.margin; tickLocation <= (this.XAxisLength + margin + 1); tickLocation += (this.XAxisTickLength * this.XInterval))
 				{
 					g.DrawLine(this.penAxis, tickLocation, Height - margin + this.tickLength, tickLocation, Height - margin);
 					// No grid line at the start, where the Y axis is drawn.
-					if(x > xStart)
+					if(tickValue > xStart)
 					{
 						g.DrawLine(this.penGrid, tickLocation, Height - margin - 1, tickLocation, margin);
 					}
 					// Labels go on every other tick, starting with the first.
-					flag = !flag;
-					if(flag)
+					labelTick = !labelTick;
+					if(labelTick)
 					{
-						string tickLabel = string.Format("{0:F" + (XTickDecimalPlaces).ToString() + "}", (double)x / unitsX);
+						string tickLabel = string.Format("{0:F" + (XTickDecimalPlaces).ToString() + "}", (double)tickValue / unitsX);
 						SizeF size = g.MeasureString(tickLabel, this.TextFont);
 						g.DrawString(tickLabel, this.TextFont, this.penText.Brush, new PointF(tickLocation - size.Width / 2, Height - margin + size.Height - 5));
 					}
-					x += XInterval;
+					tickValue += XInterval;
 				}
 			}
 			// Y Axis
 			g.DrawLine(this.penAxis, margin, Height - margin, margin, margin);
-			x  = yStart;
+			tickValue  = yStart;
 			if(YAxisTickLength > 0)
 			{
 				// YInterval must be positive here too, or the loop never ends.
 				for(float tickLocation = this.Height - margin; tickLocation >= margin - 1; tickLocation -= (this.YAxisTickLength * this.YInterval))
 				{
 					g.DrawLine(this.penAxis, margin - this.tickLength, tickLocation, margin, tickLocation);
-					if(x > yStart)
+					if(tickValue > yStart)
 					{
 						g.DrawLine(this.penGrid, margin + 1, tickLocation, Width - margin, tickLocation);
 					}
-					SizeF size = g.MeasureString(x.ToString("F" + YTickDecimalPlaces), this.TextFont);
-					g.DrawString(x.ToString("F" + YTickDecimalPlaces), this.TextFont, this.penText.Brush, new PointF(margin - size.Width - 5, tickLocation - size.Height / 2));
+					SizeF size = g.MeasureString(tickValue.ToString("F" + YTickDecimalPlaces), this.TextFont);
+					g.DrawString(tickValue.ToString("F" + YTickDecimalPlaces), this.TextFont, this.penText.Brush, new PointF(margin - size.Width - 5, tickLocation - size.Height / 2));
 					// Rounding to 6 places stops float error from building up in labels over
 					// repeated steps such as 0.1.
-					x = (float)Math.Round(x + YInterval, 6);
+					tickValue = (float)Math.Round(tickValue + YInterval, 6);
 				}
 			}
 

@@ -200,28 +200,28 @@ namespace Zenretia.Config
         /// </summary>
         public string GeneratePageName()
         {
-            bool f = false;
+            bool taken = false;
             int i = 1;
             string newPage = string.Format("Page{0}", i++);
 
             do
             {
-                f = false;
+                taken = false;
                 foreach (Page p in this)
                 {
                     if (!String.IsNullOrEmpty(p.Name))
                         if (p.Name.Equals(newPage, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            f = true;
+                            taken = true;
                             break;
                         }
                 }
-                if (!f)
+                if (!taken)
                     return newPage;
 
                 newPage = string.Format("Page{0}", i++);
             }
-            while(f);
+            while(taken);
 
             return newPage;
         }

@@ -14,7 +14,7 @@ namespace Zenretia.Config
 
         protected string title;
 
-        protected PointF[] Fvalue;
+        protected PointF[] curvePoints;
 
         protected float minValue;
         protected float maxValue;
@@ -23,12 +23,12 @@ namespace Zenretia.Config
         {
             get
             {
-                return Fvalue;
+                return curvePoints;
             }
 
             set
             {
-                Fvalue = value;
+                curvePoints = value;
             }
         }
 
@@ -228,17 +228,17 @@ namespace Zenretia.Config
                 DialogResult dr = ShowDialog();
                 if (dr == DialogResult.OK)
                 {
-                    // Only OK replaces Fvalue, so Cancel keeps the previous Value. The millivolt
+                    // Only OK replaces curvePoints, so Cancel keeps the previous Value. The millivolt
                     // to count mapping reverses the load step: 2502 * 1023 / 5000 = 511.9, which
                     // becomes 512.
-                    Fvalue = new PointF[chart.ScaledValues.Length];
+                    curvePoints = new PointF[chart.ScaledValues.Length];
                     for (int i = 0; i < chart.ScaledValues.Length; i++)
                     {
-                        Fvalue[i].Y = chart.ScaledValues[i].Y;
+                        curvePoints[i].Y = chart.ScaledValues[i].Y;
                         if (Settings.ShowRawADC)
-                            Fvalue[i].X = chart.ScaledValues[i].X;
+                            curvePoints[i].X = chart.ScaledValues[i].X;
                         else
-                            Fvalue[i].X = (float)(int)Math.Round((chart.ScaledValues[i].X * 1023.0 / 5000.0));
+                            curvePoints[i].X = (float)(int)Math.Round((chart.ScaledValues[i].X * 1023.0 / 5000.0));
                     }
                 }
                 // Detaching here stops live updates from reaching the form once it is hidden.
@@ -526,8 +526,8 @@ namespace Zenretia.Config
                 // p1 (0,-10), p2 (100,10) and minValue 0 give m = 0.2 and x = 0 + 10 / 0.2 = 50,
                 // so the point added is (50,0).
                 float m = (p2.Y - p1.Y) / (p2.X - p1.X);
-                float maxY = minValue - p1.Y;
-                float relativeX = maxY / m;
+                float deltaY = minValue - p1.Y;
+                float relativeX = deltaY / m;
                 float x = p1.X + relativeX;
                 PointF p3 = new PointF(x, minValue);
                 validPoints.Add(p3);
@@ -539,8 +539,8 @@ namespace Zenretia.Config
             {
                 validPoints.Add(p1);
                 float m = (p2.Y - p1.Y) / (p2.X - p1.X);
-                float maxY = minValue - p1.Y;
-                float relativeX = maxY / m;
+                float deltaY = minValue - p1.Y;
+                float relativeX = deltaY / m;
                 float x = p1.X + relativeX;
                 PointF p3 = new PointF(x, minValue);
                 validPoints.Add(p3);
@@ -566,8 +566,8 @@ namespace Zenretia.Config
             {
                 validPoints.Add(p1);
                 float m = (p2.Y - p1.Y) / (p2.X - p1.X);
-                float maxY = maxValue - p1.Y;
-                float relativeX = maxY / m;
+                float deltaY = maxValue - p1.Y;
+                float relativeX = deltaY / m;
                 float x = p1.X + relativeX;
                 PointF p3 = new PointF(x, maxValue);
                 validPoints.Add(p3);
@@ -578,8 +578,8 @@ namespace Zenretia.Config
             if (p1.Y > maxValue && p2.Y <= maxValue)
             {
                 float m = (p2.Y - p1.Y) / (p2.X - p1.X);
-                float maxY = maxValue - p1.Y;
-                float relativeX = maxY / m;
+                float deltaY = maxValue - p1.Y;
+                float relativeX = deltaY / m;
                 float x = p1.X + relativeX;
                 PointF p3 = new PointF(x, maxValue);
                 validPoints.Add(p3);
