@@ -363,12 +363,12 @@ namespace Zenretia.Config
                     int newValue;
                     if (Settings.ShowRawADC)
                     {
-                        // The voltage column is typed in volts and stored in millivolts. For
-                        // example, 2.5 becomes 2500.
                         newValue = (int)(decimal.Parse(e.NewValue.ToString()));
                     }
                     else
                     {
+                        // The voltage column is typed in volts and stored in millivolts. For
+                        // example, 2.5 becomes 2500.
                         newValue = (int)(decimal.Parse(e.NewValue.ToString()) * 1000);
                     }
                     int i = this.lstPoints.IndexOf(e.RowObject);
