@@ -104,8 +104,8 @@ namespace LansaTo
             Stepped_checkBox.Checked = chSetting.ShowAsStepped;
 
             HideUnknownGear_checkBox.Checked = chSetting.HideUnknownGear;
-            // Only the channel with item number 7 offers the unknown-gear option.
-            HideUnknownGear_checkBox.Visible = (ch.ItemNumber == 7); // gear channel
+            // Only the gear channel offers the unknown-gear option.
+            HideUnknownGear_checkBox.Visible = (ch.ItemNumber == (int)eChannelDashViewType.GearNumber);
 
             isMeSetting = false;
         }

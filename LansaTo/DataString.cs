@@ -115,7 +115,7 @@ namespace LansaTo
       string[] token = Source.Split( ',' );
       // A full line needs 5 leading columns and 32 channel columns, so at least 37 fields; shorter
       // lines are rejected.
-      if( token.Length >= (int)valueColumn.Data + 32 )
+      if( token.Length >= (int)valueColumn.Data + (int)eChannelDashViewType.Max )
       {
         ok = forgivingDoubleTryParse( token[(int)valueColumn.Epoch], out nDS.epoch );
         if( ok ) ok = forgivingDoubleTryParse( token[(int)valueColumn.Timestamp], out nDS.timeStamp );
@@ -164,7 +164,7 @@ namespace LansaTo
         {
           // The loop stops at the first channel that fails to parse, and the whole line is then
           // rejected.
-          for( int i = 0; ok && ( i < 32 ); i++ )
+          for( int i = 0; ok && ( i < (int)eChannelDashViewType.Max ); i++ )
           {
             double dataChannel = 0.0;
 

@@ -123,8 +123,8 @@ namespace LansaTo
       this.inputData = new List<DataString>();
 
       // One slot for each of the 32 fixed channels, indexed by the channel enum value.
-      this.minDataValues = new double[32];
-      this.maxDataValues = new double[32];
+      this.minDataValues = new double[(int)eChannelDashViewType.Max];
+      this.maxDataValues = new double[(int)eChannelDashViewType.Max];
 
       this.FirstDataPoint = true;
     }
@@ -244,7 +244,7 @@ namespace LansaTo
                       string[] columns = input_string.Split( ',' );
                       // Channel names start at column 4, after the four leading fields, and are
                       // capped at 32 to match the fixed channel count.
-                      for( int i = 0; i < 32; i++ )
+                      for( int i = 0; i < (int)eChannelDashViewType.Max; i++ )
                       {
                         int column = i + 4;
                         if( column < columns.Length )
@@ -409,7 +409,7 @@ namespace LansaTo
         FirstDataPoint = false;
         minTime = NewData.TimeStamp;
         maxTime = NewData.TimeStamp;
-        for( int i = 0; i < 32; i++ )
+        for( int i = 0; i < (int)eChannelDashViewType.Max; i++ )
         {
           minDataValues[i] = (double)NewData.Value[(eChannelDashViewType)i];
           maxDataValues[i] = (double)NewData.Value[(eChannelDashViewType)i];
@@ -420,7 +420,7 @@ namespace LansaTo
         // maxTime is simply the latest sample, which relies on timestamps rising in file order
         // after offsetting.
         maxTime = NewData.TimeStamp;
-        for( int i = 0; i < 32; i++ )
+        for( int i = 0; i < (int)eChannelDashViewType.Max; i++ )
         {
           if( minDataValues[i] > (double)NewData.Value[(eChannelDashViewType)i] )
           {
