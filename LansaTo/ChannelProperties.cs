@@ -73,9 +73,9 @@ namespace LansaTo
 
             // Rounds to the control's own decimal places, e.g. 12.345 with 1 place shows 12.3. A
             // value outside the control's Minimum or Maximum makes the Value setter throw.
-            Scaling_Min.Value = unchecked((decimal)Math.Round(ch.Min, Scaling_Min.DecimalPlaces));
-            Scaling_Max.Value = unchecked((decimal)Math.Round(ch.Max, Scaling_Max.DecimalPlaces));
-            Filter.Value = unchecked((decimal)Math.Round(ch.Filter, Filter.DecimalPlaces));
+            Scaling_Min.Value = (decimal)Math.Round(ch.Min, Scaling_Min.DecimalPlaces);
+            Scaling_Max.Value = (decimal)Math.Round(ch.Max, Scaling_Max.DecimalPlaces);
+            Filter.Value = (decimal)Math.Round(ch.Filter, Filter.DecimalPlaces);
 
             // Step size follows the decimal places: 0 gives 1, 1 gives 0.1, and 2 or more gives
             // 0.01.
@@ -98,7 +98,7 @@ namespace LansaTo
 
             Filter.Visible = true;
             FilterLabel.Visible = true;
-            Time_Offset.Value = unchecked((decimal)Math.Round(ch.TimeOffset, Time_Offset.DecimalPlaces));
+            Time_Offset.Value = (decimal)Math.Round(ch.TimeOffset, Time_Offset.DecimalPlaces);
             ShowSamples_checkBox.Checked = ch.ShowSamples;
             Shading_checkBox.Checked = ch.ShowShading;
             Stepped_checkBox.Checked = chSetting.ShowAsStepped;

@@ -272,7 +272,7 @@ namespace LansaTo
             placesBarKey.SetValue("Place0", initialFolder);
             placesBarKey.SetValue("Place1", (int)SpecialFolder.MyDocuments);
             placesBarKey.SetValue("Place2", 0x11); // My Computer
-            placesBarKey.SetValue("Place3", (int)0);
+            placesBarKey.SetValue("Place3", 0);
             placesBarKey.Close();
         }
 

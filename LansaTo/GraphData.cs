@@ -411,8 +411,8 @@ namespace LansaTo
         maxTime = NewData.TimeStamp;
         for( int i = 0; i < (int)eChannelDashViewType.Max; i++ )
         {
-          minDataValues[i] = (double)NewData.Value[(eChannelDashViewType)i];
-          maxDataValues[i] = (double)NewData.Value[(eChannelDashViewType)i];
+          minDataValues[i] = NewData.Value[(eChannelDashViewType)i];
+          maxDataValues[i] = NewData.Value[(eChannelDashViewType)i];
         }
       }
       else
@@ -422,13 +422,13 @@ namespace LansaTo
         maxTime = NewData.TimeStamp;
         for( int i = 0; i < (int)eChannelDashViewType.Max; i++ )
         {
-          if( minDataValues[i] > (double)NewData.Value[(eChannelDashViewType)i] )
+          if( minDataValues[i] > NewData.Value[(eChannelDashViewType)i] )
           {
-            minDataValues[i] = (double)NewData.Value[(eChannelDashViewType)i];
+            minDataValues[i] = NewData.Value[(eChannelDashViewType)i];
           }
-          if( maxDataValues[i] < (double)NewData.Value[(eChannelDashViewType)i] )
+          if( maxDataValues[i] < NewData.Value[(eChannelDashViewType)i] )
           {
-            maxDataValues[i] = (double)NewData.Value[(eChannelDashViewType)i];
+            maxDataValues[i] = NewData.Value[(eChannelDashViewType)i];
           }
         } //end for each channel of data
       } //end else make sure to make bounds for graphing bigger...

@@ -621,10 +621,10 @@ namespace LansaTo
 			if (pane.CurveList.Count > 0 && pane.CurveList[0].NPts > 0)
 			{
 				int time = (int)val;
-				int hh = time / (int)3600000;
-				int mm = time / (int)60000 % 60;
-				int ss = time / (int)1000 % 60;
-				time %= (int)1000;
+				int hh = time / 3600000;
+				int mm = time / 60000 % 60;
+				int ss = time / 1000 % 60;
+				time %= 1000;
 				double xmin = 0;
 				double xmax = 0;
 				double xrange = VisibleRange(out xmin, out xmax);
@@ -1375,7 +1375,7 @@ namespace LansaTo
 
 			foreach (LineItem line in APane.CurveList)
 			{
-				if ((int)((line.Tag) as CurveTag).Channel == (int)chan)
+				if ((line.Tag as CurveTag).Channel == (int)chan)
 				{
 					if (line.IsVisible)
 					{

@@ -160,11 +160,11 @@ namespace LansaTo
         private void RecalculateThumbEdges()
         {
             // Screen Y grows downward, so a fraction is flipped by subtracting from the height.
-            int y = this.Height - (int)((double)this.Height * p2);
+            int y = this.Height - (int)(this.Height * p2);
             int h = 10;
             r2 = new Rectangle(0, y, this.Width, h);
 
-            y = this.Height - (int)((double)this.Height * p1) - 10;
+            y = this.Height - (int)(this.Height * p1) - 10;
             h = 10;
             r1 = new Rectangle(0, y, this.Width, h);
 
@@ -242,7 +242,7 @@ namespace LansaTo
             Rectangle wholeRect = new Rectangle(0, 0, this.Width - 1, this.Height - 1);
             e.Graphics.DrawRectangle(Pens.Silver, wholeRect);
 
-            int y = this.Height - (int)((double)this.Height * p2);
+            int y = this.Height - (int)(this.Height * p2);
             int h = (int)((this.Height) * (p2 - p1));
             Rectangle rect = new Rectangle(0, y, this.Width - 1, h - 1);
 
