@@ -153,9 +153,7 @@ namespace LansaTo
                         this.ItemTick(this, new ItemCheckEventArgs(index, (ItemChecked[index] ? CheckState.Unchecked : CheckState.Checked), oldState));
                     }
 
-                    bool check = !ItemChecked[index];
-
-                    this.SetItemChecked(index, check);
+                    this.SetItemChecked(index, !ItemChecked[index]);
                 }
             }
             base.OnMouseClick(e);

@@ -675,8 +675,7 @@ namespace LansaTo
             APane.ReverseTransform(point, out xmax, out yval);
 
 
-            Double xrange = xmax - xmin;
-            return xrange;
+            return xmax - xmin;
 		}
 
 		protected void RefreshMarks()
@@ -773,12 +772,10 @@ namespace LansaTo
 				int uIndex = 0;
 				int lIndex = graphData.InputData.Count - 1;
 				int mIndex = 0;
-				int num = 0;
 				// The loop narrows [uIndex, lIndex] until the two bounds meet. With a single
 				// sample the loop never runs.
 				while (uIndex < lIndex)
 				{
-					num++;
 					mIndex = (uIndex + lIndex) / 2;
 					double time = graphData.InputData[mIndex].TimeStamp;
 					double distance = Math.Abs(time - tim);

@@ -302,13 +302,11 @@ namespace LansaTo
         /// </summary>
         protected double GetScaleMin()
         {
-            double min;
             double range = rangemax - rangemin;
             // Dividing by p2 - p1 relies on the drag code keeping the grips more than 0.11 apart;
             // equal grips would divide by zero.
             double r = range/(p2-p1);
-            min = RoundDown(rangemin - (r * (p1)));
-            return min;
+            return RoundDown(rangemin - (r * (p1)));
         }
 
         /// <summary>
@@ -317,11 +315,9 @@ namespace LansaTo
         /// </summary>
         protected double GetScaleMax()
         {
-            double max;
             double range = rangemax - rangemin;
             double r = range / (p2 - p1);
-            max = Math.Ceiling(rangemax + (r * (1.0 - p2)));
-            return max;
+            return Math.Ceiling(rangemax + (r * (1.0 - p2)));
         }
 
         protected override void Dispose(bool disposing)

@@ -47,8 +47,7 @@ namespace LansaTo
             double deltaY = y2 - y1;
             double m = deltaY / deltaX;
             double d = xValue - x1;
-            double y = d * m + y1;
-            return y;
+            return d * m + y1;
         }
 
         /// <summary>
