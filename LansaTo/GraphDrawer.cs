@@ -769,14 +769,14 @@ namespace LansaTo
 			if (tim >= 0 && APane.CurveList.Count > 0)
 			{
 				//Binary search of the data that make up the dash signals
-				int uIndex = 0;
-				int lIndex = graphData.InputData.Count - 1;
+				int lowIndex = 0;
+				int highIndex = graphData.InputData.Count - 1;
 				int mIndex = 0;
-				// The loop narrows [uIndex, lIndex] until the two bounds meet. With a single
+				// The loop narrows [lowIndex, highIndex] until the two bounds meet. With a single
 				// sample the loop never runs.
-				while (uIndex < lIndex)
+				while (lowIndex < highIndex)
 				{
-					mIndex = (uIndex + lIndex) / 2;
+					mIndex = (lowIndex + highIndex) / 2;
 					double time = graphData.InputData[mIndex].TimeStamp;
 					double distance = Math.Abs(time - tim);
 					if (minDistance > distance)
@@ -786,7 +786,7 @@ namespace LansaTo
 					}
 					if (time < tim)
 					{
-						uIndex = mIndex + 1;
+						lowIndex = mIndex + 1;
 					}
 					else if (time == tim)
 					{
@@ -795,15 +795,15 @@ namespace LansaTo
 					}
 					else
 					{
-						lIndex = mIndex;
+						highIndex = mIndex;
 					}
 				}
 
 				// When the bounds meet on an exact timestamp match, or on the single sample, that
 				// index becomes the nearest sample.
-				if (lIndex == uIndex && (graphData.InputData[mIndex].TimeStamp == tim || nearestIndex == -1))
+				if (highIndex == lowIndex && (graphData.InputData[mIndex].TimeStamp == tim || nearestIndex == -1))
 				{
-					nearestIndex = uIndex;
+					nearestIndex = lowIndex;
 				}
 
 				nextNearestIndex = nearestIndex;
@@ -1043,19 +1043,19 @@ namespace LansaTo
 
 		public void AddSquareLine(ZedGraph.ZedGraphControl zgc, string label, GraphData GrphData, ChannelSettings ChSettings, Boolean ShowLine)
 		{
-            double Data;
+            double lastY;
             bool NewSegment = true;
-            Data = GrphData.MinDataValues[ChSettings.ItemNumber];
+            lastY = GrphData.MinDataValues[ChSettings.ItemNumber];
 
 
             List<PointPairList> PointsList = new List<PointPairList>();
             PointPairList Points = new PointPairList();
 
-            foreach (DataString temp in GrphData.InputData)
+            foreach (DataString sample in GrphData.InputData)
             {
                 // A new log segment starts a separate curve, so no line is drawn across the gap.
                 // Smoothing is applied within each segment only.
-                if (temp.IsNewSegment && Points.Count > 0)
+                if (sample.IsNewSegment && Points.Count > 0)
                 {
                     if (ChSettings.Filter > 0)
                     {
@@ -1063,23 +1063,23 @@ namespace LansaTo
                     }
                     PointsList.Add(Points);
                     Points = new PointPairList();
-                    Data = GrphData.MinDataValues[ChSettings.ItemNumber];
+                    lastY = GrphData.MinDataValues[ChSettings.ItemNumber];
                     NewSegment = true;
                 }
 
                 PointPair point = new PointPair();
                 PointPair linkPoint = new PointPair();
-                point.X = temp.TimeStamp;
-                point.Y = temp.Value[(eChannelDashViewType)ChSettings.ItemNumber];
+                point.X = sample.TimeStamp;
+                point.Y = sample.Value[(eChannelDashViewType)ChSettings.ItemNumber];
 
-                linkPoint.X = temp.TimeStamp;
+                linkPoint.X = sample.TimeStamp;
                 if (NewSegment)
                 {
                     NewSegment = false;
                     // The value is normalised to 0..1 by the channel's ScaleMin/ScaleMax. When the
                     // two are equal, the result is not finite.
                     point.Y = (point.Y - ChSettings.ScaleMin) / (ChSettings.ScaleMax - ChSettings.ScaleMin);
-                    Data = point.Y;
+                    lastY = point.Y;
                     //Apply Delay
                     point.X = point.X + ChSettings.TimeOffset;
 
@@ -1091,19 +1091,19 @@ namespace LansaTo
                     point.Y = (point.Y - ChSettings.ScaleMin) / (ChSettings.ScaleMax - ChSettings.ScaleMin);
                     // Repeated values are dropped, except at MaxTime, so the stepped line still
                     // reaches the end. Both values are normalised when they are compared.
-                    if (Data == point.Y && temp.TimeStamp.Equals(GrphData.MaxTime) == false)
+                    if (lastY == point.Y && sample.TimeStamp.Equals(GrphData.MaxTime) == false)
                     {
                         continue;
                     }
 
                     // A link point at the new time with the previous level is added before the new
                     // level. This draws the vertical edge of a step.
-                    linkPoint.Y = Data;
+                    linkPoint.Y = lastY;
                     //Apply Delay
                     linkPoint.X = linkPoint.X + ChSettings.TimeOffset;
 
                     Points.Add(linkPoint);
-                    Data = point.Y;
+                    lastY = point.Y;
 
 
                     //Add Point
@@ -1183,9 +1183,9 @@ namespace LansaTo
             List<PointPairList> PointsList = new List<PointPairList>();
             PointPairList Points = new PointPairList();
 
-            foreach (DataString temp in GrphData.InputData)
+            foreach (DataString sample in GrphData.InputData)
             {
-                if (temp.IsNewSegment && Points.Count > 0)
+                if (sample.IsNewSegment && Points.Count > 0)
                 {
                     if (ChSettings.Filter > 0)
                     {
@@ -1196,8 +1196,8 @@ namespace LansaTo
                 }
 
                 PointPair point = new PointPair();
-                point.X = temp.TimeStamp;
-                point.Y = temp.Value[(eChannelDashViewType)ChSettings.ItemNumber];
+                point.X = sample.TimeStamp;
+                point.Y = sample.Value[(eChannelDashViewType)ChSettings.ItemNumber];
 
                 //Strip out data
                 point.Y = (point.Y - ChSettings.ScaleMin) / (ChSettings.ScaleMax - ChSettings.ScaleMin);
@@ -1284,7 +1284,7 @@ namespace LansaTo
             {
                 double Average = 0;
                 int Start;
-                PointPair temp = new PointPair();
+                PointPair smoothed = new PointPair();
 
                 // The condition uses > rather than >=, so a window that could start exactly at
                 // index 0 still starts at 0. The result is the same either way.
@@ -1303,9 +1303,9 @@ namespace LansaTo
                     Passes++;
                     Average += Points[x].Y;
                 }
-                temp.X = Points[i].X;
-                temp.Y = Average / Passes;
-                PointReturn.Add(temp);
+                smoothed.X = Points[i].X;
+                smoothed.Y = Average / Passes;
+                PointReturn.Add(smoothed);
             }
             return PointReturn;
         }
