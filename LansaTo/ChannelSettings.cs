@@ -138,10 +138,10 @@ namespace LansaTo
         public int DecPlaces 
         { 
             get { return(dp); } 
-            set { Set_decimal_palces(value); } 
+            set { Set_decimalPlaces(value); } 
         }
 
-        private void Set_decimal_palces(int value)
+        private void Set_decimalPlaces(int value)
         {
             if (this.dp != value)
             {

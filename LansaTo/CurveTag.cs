@@ -18,10 +18,10 @@ namespace LansaTo
         /// </summary>
         public int IndexOffset;
 
-        public CurveTag( int c, int i )
+        public CurveTag( int channel, int indexOffset )
         {
-          Channel = c;
-          IndexOffset = i;
+          Channel = channel;
+          IndexOffset = indexOffset;
         }
     }
 }

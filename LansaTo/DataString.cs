@@ -57,8 +57,8 @@ namespace LansaTo
     private static bool forgivingDoubleTryParse( string str, out double data )
     {
       //replace anything that's not a digit or a minus sign with the decimal separator
-      string str2 = Regex.Replace( str, @"[^0-9\-]", nfi.NumberDecimalSeparator );
-      return double.TryParse( str2, NumberStyles.Number, nfi, out data );
+      string cleaned = Regex.Replace( str, @"[^0-9\-]", nfi.NumberDecimalSeparator );
+      return double.TryParse( cleaned, NumberStyles.Number, nfi, out data );
     }
     #endregion
 
