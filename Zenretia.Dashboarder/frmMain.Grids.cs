@@ -46,7 +46,7 @@ namespace Zenretia.Dashboarder
             // Index -1 tells the mimic the channel drives a fixed element outside the page slots;
             // only the first matching branch fires per channel.
             if (project.EngineSpeedType == eEngineSpeedType.CAN
-            && (int)channel.ChannelType == 0)
+            && channel.ChannelType == eChannelType.EngineSpeed)
             {
               mimic.UpdateChannel(project, channel, -1);
             }
@@ -243,7 +243,7 @@ namespace Zenretia.Dashboarder
 
       // Greys channels whose role is taken over by another source in the current project, such as
       // channel 0 when engine speed comes from PWM.
-      if ((project.EngineSpeedType == eEngineSpeedType.Onboard_Tacho && (int)channel.ChannelType == 0)
+      if ((project.EngineSpeedType == eEngineSpeedType.Onboard_Tacho && channel.ChannelType == eChannelType.EngineSpeed)
       || (project.GroundSpeedType == eGroundSpeedType.Onboard_Sensor
       && channel.ChannelType == eChannelType.GroundSpeed))
       {
@@ -674,7 +674,7 @@ namespace Zenretia.Dashboarder
           };
           // The first entry is the placeholder selected by default when the current channel
           // matches nothing else in the list.
-          cb.Items.Add(new CANTransmitField("CRUD", 0x7F, CANDefinitionSize.Byte));
+          cb.Items.Add(new CANTransmitField("CRUD", (byte)eChannelType.Unassigned, CANDefinitionSize.Byte));
           int selectedIndex = 0;
           foreach (eChannelType kind in Enum.GetValues(typeof(eChannelType)))
           {
@@ -702,7 +702,7 @@ namespace Zenretia.Dashboarder
                 {
                   // The gear sensor also gets a second entry carrying its reading in millivolts,
                   // under its own code next to Alarm and Constant.
-                  field = new CANTransmitField("Gear sensor mV", 0x64, CANDefinitionSize.Byte);
+                  field = new CANTransmitField("Gear sensor mV", (byte)CANTransmitFieldSpecial.GearSensorMV, CANDefinitionSize.Byte);
                   if (field.Channel == curField.Channel)
                   {
                     selectedIndex = cb.Items.Count;
@@ -714,13 +714,13 @@ namespace Zenretia.Dashboarder
           }
           
           // ---Add some other possible entries---
-          CANTransmitField f = new CANTransmitField("Alarm", 0x63, CANDefinitionSize.Byte);
+          CANTransmitField f = new CANTransmitField("Alarm", (byte)CANTransmitFieldSpecial.Alarm, CANDefinitionSize.Byte);
           if (f.Channel == curField.Channel)
           {
             selectedIndex = cb.Items.Count;
           }
           cb.Items.Add(f);
-          f = new CANTransmitField("Constant", 0x65, CANDefinitionSize.Byte);
+          f = new CANTransmitField("Constant", (byte)CANTransmitFieldSpecial.Constant, CANDefinitionSize.Byte);
           if (f.Channel == curField.Channel)
           {
             selectedIndex = cb.Items.Count;
@@ -867,12 +867,12 @@ namespace Zenretia.Dashboarder
       // defaultShow, and any other code counts only when it maps to an ADC used as a switch.
       if (field.Channel != (byte)eChannelType.Unassigned)
       {
-        if (field.Channel == 0x63)
+        if (field.Channel == (byte)CANTransmitFieldSpecial.Alarm)
         {
           // This is an alarm field - always show an on value
           return true;
         }
-        else if (field.Channel == 0x65)
+        else if (field.Channel == (byte)CANTransmitFieldSpecial.Constant)
         {
           return defaultShow;
         }
