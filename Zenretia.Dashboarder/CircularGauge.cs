@@ -30,7 +30,7 @@ namespace Zenretia.Dashboarder
 			short w = (short)(r / 4);    // Width of outer ring is 1/4 of radius
 			short ia = 150;   // position of end of ring
 			// With 0..100 the angle runs -150..150, so 50 maps to 0, straight up.
-			short aaa = map(value, vmin, vmax, (short)(-ia), ia); // Map the value to an angle
+			short valueAngle = map(value, vmin, vmax, (short)(-ia), ia); // Map the value to an angle
 			short sg = 15;    // Sub angle covered by each segment
 			short a = 20;    // Angle step between segments
 
@@ -68,7 +68,7 @@ namespace Zenretia.Dashboarder
 
 				// A segment is lit only if its start angle is below the value angle, so a reading
 				// at minimum lights none.
-				if (i < aaa)
+				if (i < valueAngle)
 				{
 					Brush brush = new SolidBrush(cValue);
 					// Two triangles form each quadrilateral segment between the inner and outer

@@ -18,14 +18,14 @@ namespace Zenretia.Dashboarder
 		static void Main()
 		{
 			string p = Process.GetCurrentProcess().ProcessName;
-			Process[] A = Process.GetProcessesByName(p);
+			Process[] processes = Process.GetProcessesByName(p);
 			// Mono names other processes after the runtime, so there a copy of this program is
 			// found by its command line instead.
 			if (Type.GetType("Mono.Runtime") != null && Directory.Exists("/proc"))
-				A = Process.GetProcesses().Where(x => RunsProgram(x, p)).ToArray();
+				processes = Process.GetProcesses().Where(x => RunsProgram(x, p)).ToArray();
 			// A count of one means no other process shares this name, so this copy owns the user
 			// interface.
-			if (A.Length == 1)
+			if (processes.Length == 1)
 			{
 				Application.EnableVisualStyles();
 				Application.SetCompatibleTextRenderingDefault(false);

@@ -77,7 +77,7 @@ namespace Zenretia.Dashboarder
 				int count = 0; // byte count
 
 				// Check the image is not too complex
-				int nIndex = 1;
+				int runLength = 1;
 				// Each pass drops one more low bit per channel until at most 127 colours remain,
 				// so every index fits in seven bits.
 				int level = -1;
@@ -133,22 +133,22 @@ namespace Zenretia.Dashboarder
 					int Z = (R << 16) | (G << 8) | B;
 					if (Z0 == Z)
 					{
-						nIndex++;
+						runLength++;
 						// A run is cut at 127 because the top bit of the count byte flags a single
 						// pixel.
-						if (nIndex == 127)
+						if (runLength == 127)
 						{
-							nIndex = WriteRun2(wr, palette, nIndex, Z, ref Z0);
-							nIndex = 0;
+							runLength = WriteRun2(wr, palette, runLength, Z, ref Z0);
+							runLength = 0;
 						}
 					}
 					else
 					{
-						nIndex = WriteRun2(wr, palette, nIndex, Z, ref Z0);
+						runLength = WriteRun2(wr, palette, runLength, Z, ref Z0);
 					}
 				}
 				// Flushes the last run, which the loop never writes.
-				nIndex = WriteRun2(wr, palette, nIndex, Z0, ref Z0);
+				runLength = WriteRun2(wr, palette, runLength, Z0, ref Z0);
 			}
 
 			wr.Flush();
@@ -190,8 +190,8 @@ namespace Zenretia.Dashboarder
 					pixelCount++;
 					continue;
 				}
-				byte nCount = rd.ReadByte();
-				Color c = Color.FromArgb(unchecked((int)0xff000000) + palette[nCount]);
+				byte paletteIndex = rd.ReadByte();
+				Color c = Color.FromArgb(unchecked((int)0xff000000) + palette[paletteIndex]);
 				for (int j = 0; (j < pCount) && (pixelCount < splashPixels); j++, pixelCount++)
 				{
 					dimage.SetPixel(pixelCount % splashWidth, pixelCount / splashWidth, c);

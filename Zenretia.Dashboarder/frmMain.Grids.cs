@@ -493,10 +493,10 @@ namespace Zenretia.Dashboarder
           string valueString = e.Value.ToString();
           // The editor's decimal places follow the current ratio text; for example "3.125" has 5
           // characters with the point at index 1, giving 3 places.
-          int decimalPointOffsetFromRight = valueString.IndexOf(".");
-          if (decimalPointOffsetFromRight > 0)
+          int decimalPointIndex = valueString.IndexOf(".");
+          if (decimalPointIndex > 0)
           {
-            (e.Control as NumericUpDown).DecimalPlaces = valueString.Length - decimalPointOffsetFromRight - 1;
+            (e.Control as NumericUpDown).DecimalPlaces = valueString.Length - decimalPointIndex - 1;
           }
         }
         (e.Control as NumericUpDown).Minimum = 0;
