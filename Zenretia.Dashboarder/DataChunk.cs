@@ -101,7 +101,7 @@ namespace Zenretia.Dashboarder
         public Byte readByte()
         {
             // Read Byte from buffer & advance pointer
-            return (Byte)Buffer[index++];
+            return Buffer[index++];
         }
 
         public void writeByte(Byte b)

@@ -17,8 +17,6 @@ namespace Zenretia.Dashboarder
 		public Progress()
 		{
 			InitializeComponent();
-			Timer t = new Timer();
-			t.Interval = 1000;
 		}
 
 		/// <summary>
@@ -26,9 +24,9 @@ namespace Zenretia.Dashboarder
 		/// another thread. A call while the dialog is already visible changes only the auto-close
 		/// flag.
 		/// </summary>
-		public void StartProgress(string caption, int min, int max, bool a = true)
+		public void StartProgress(string caption, int min, int max, bool closeWhenDone = true)
 		{
-			autoClose = a;
+			autoClose = closeWhenDone;
 
 			if (!Visible)
 			{
@@ -41,29 +39,24 @@ namespace Zenretia.Dashboarder
 		}
 
 		/// <summary>
-		/// Adds n to the bar, clamped to the maximum. A positive m first replaces the maximum.
+		/// Adds step to the bar, clamped to the maximum. A positive newMaximum first replaces the
+		/// maximum.
 		/// </summary>
-		public void Bump(int n = 1, int m = -1)
+		public void Bump(int step = 1, int newMaximum = -1)
 		{
-			MethodInvoker dBump = null;
 			if (InvokeRequired)
 			{
-				if (dBump == null)
-				{
-					dBump = delegate { Bump(n, m); };
-				}
 				// Progress controls may only be touched on the thread that owns them, so calls
 				// from elsewhere are marshalled back.
-				Invoke(dBump);
+				Invoke((MethodInvoker)delegate { Bump(step, newMaximum); });
 				return;
 			}
 
 			try
 			{
-				if (m > 0)
-					bar.Maximum = m;
-				int s = bar.Value + n;
-				bar.Value = Math.Min(s, bar.Maximum);
+				if (newMaximum > 0)
+					bar.Maximum = newMaximum;
+				bar.Value = Math.Min(bar.Value + step, bar.Maximum);
 				bar.Refresh();
 				Invalidate();
 			}
@@ -124,14 +117,9 @@ namespace Zenretia.Dashboarder
 
 		public void Stop()
 		{
-			MethodInvoker dStop = null;
 			if (InvokeRequired)
 			{
-				if (dStop == null)
-				{
-					dStop = delegate { Stop(); };
-				}
-				Invoke(dStop);
+				Invoke((MethodInvoker)delegate { Stop(); });
 				return;
 			}
 			// Closing only when visible makes a second Stop call harmless.

@@ -54,7 +54,7 @@ namespace Zenretia.Dashboarder
 						cmbTest.SelectedIndex = 0;
 					// The control's range is -20000 to 20000; a value outside it shows as the nearest
 					// limit, since assigning it would throw with itsMe still set.
-					udValue.Value = Math.Max(udValue.Minimum, Math.Min(udValue.Maximum, (decimal)(float)condition.Value));
+					udValue.Value = Math.Max(udValue.Minimum, Math.Min(udValue.Maximum, (decimal)condition.Value));
 					SetVisibility();
 					itsMe = false;
 				}
