@@ -874,7 +874,7 @@ namespace Zenretia.Dashboarder
 					engineSpeedChannel = chan;
 
 					//We need to update the gear digit for this
-					GetGearColour();
+					UpdateGearColour();
 
 					rpmGauge.MinValue = chan.MinimumValue;
 					rpmGauge.MaxValue = chan.MaximumValue;
@@ -891,7 +891,7 @@ namespace Zenretia.Dashboarder
 						gearChannel = chan;
 
 						//whatever happens here, we need to update the colour of the gear number.
-						GetGearColour();
+						UpdateGearColour();
 					}
 				}
 			}
@@ -923,7 +923,7 @@ namespace Zenretia.Dashboarder
 		/// limits. The last reached limit in list order wins, as in AssignChannel. Does nothing
 		/// until both an engine-speed and a gear channel have been seen.
 		/// </summary>
-		private void GetGearColour()
+		private void UpdateGearColour()
 		{
 			if (engineSpeedChannel != null && gearChannel != null)
 			{
