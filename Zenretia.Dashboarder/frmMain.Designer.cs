@@ -13,7 +13,6 @@ using Zenretia.Config;
 using EventArgs = System.EventArgs;
 using System.Runtime.InteropServices;
 using System.Text;
-using System.Linq;
 using System.Xml.Serialization;
 namespace Zenretia.Dashboarder
 {
